@@ -1,0 +1,172 @@
+/*
+ * Registers a hidden window for device-change notifications and routes each received message to an
+ * IDeviceNotificationHandler. Register creates the window with a callback, and the window hands
+ * device-change messages that carry data back to InvokeNotificationHandler. That method picks a
+ * handler method from a table keyed by the event code in WParam. UnregisterNotification and
+ * Dispose release the registration and the window.
+ */
+namespace DeviceManagement {
+    using System;
+    using System.Collections.Generic;
+    using System.ComponentModel;
+    using System.Runtime.InteropServices;
+    using System.Windows.Forms;
+
+    public class DeviceNotification : IComponent {
+        private static readonly object DisposedEvent = new object();
+        private readonly EventHandlerList eventHandlers = new EventHandlerList();
+        /// <summary>
+        /// Maps each event code to a lambda that calls the matching handler method; codes without
+        /// an entry are ignored.
+        /// </summary>
+        private readonly IDictionary<uint, Action<Message>> messageHandlers = new Dictionary<uint, Action<Message>>();
+        private IntPtr notificationHandle;
+        private DeviceNotificationWindow notificationWindow;
+
+        /// <summary>
+        /// The handler must be assigned before InitializeMessageHandlers runs, because that method
+        /// throws when NotificationHandler is null.
+        /// </summary>
+        public DeviceNotification() {
+            NotificationHandler = new DeviceNotificationHandler();
+            InitializeMessageHandlers();
+        }
+
+        /// <summary>
+        /// The lambdas read this property when a message arrives, so assigning another handler
+        /// redirects later messages without rebuilding the table; a null value makes the next
+        /// dispatch throw NullReferenceException.
+        /// </summary>
+        public IDeviceNotificationHandler NotificationHandler {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Each call builds a new hidden window and overwrites notificationWindow and
+        /// notificationHandle with the new ones.
+        /// </summary>
+        public void Register(DeviceType deviceType) {
+            notificationWindow = new DeviceNotificationWindow(DeviceChange_Callback);
+
+            var deviceInterface = new DEV_BROADCAST_DEVICEINTERFACE();
+            // The size field must hold the marshalled size of the structure, or the system rejects
+            // the registration.
+            deviceInterface.dbcc_size = (uint) Marshal.SizeOf(deviceInterface);
+            deviceInterface.dbcc_devicetype = (uint) deviceType;
+            deviceInterface.dbcc_classguid = DeviceBroadcast.GUID_DEVCLASS_VOLUME;
+            deviceInterface.dbcc_reserved = 0;
+
+            // With DEVICE_NOTIFY_ALL_INTERFACE_CLASSES the class GUID set above is ignored, and
+            // interface events of every class are delivered.
+            var flags = (uint) (DBT_Flags.DEVICE_NOTIFY_WINDOW_HANDLE | DBT_Flags.DEVICE_NOTIFY_ALL_INTERFACE_CLASSES);
+
+            notificationHandle = DeviceBroadcast.RegisterDeviceNotification(notificationWindow.Handle,
+                ref deviceInterface, flags);
+        }
+
+        /// <summary>
+        /// Does nothing when Register has not been called, because the handle is still IntPtr.Zero.
+        /// </summary>
+        public void UnregisterNotification() {
+            if (notificationHandle != IntPtr.Zero) {
+                DeviceBroadcast.UnregisterDeviceNotification(notificationHandle);
+            }
+        }
+
+        private void DeviceChange_Callback(ref Message m) {
+            InvokeNotificationHandler(m);
+        }
+
+        private void InitializeMessageHandlers() {
+            if (NotificationHandler == null) {
+                throw new InvalidOperationException("The NotificationHandler-property is not set.");
+            }
+
+            messageHandlers[(uint) DBT_Event.DBT_CONFIGCHANGECANCELED] =
+                m => NotificationHandler.ConfigurationChangeCanceled(m);
+
+            messageHandlers[(uint) DBT_Event.DBT_CONFIGCHANGED] =
+                m => NotificationHandler.DeviceConfigurationChanged(m);
+
+            messageHandlers[(uint) DBT_Event.DBT_DEVICEARRIVAL] =
+                m => NotificationHandler.DeviceArrival(m);
+            messageHandlers[(uint) DBT_Event.DBT_DEVICEQUERYREMOVE] =
+                m => NotificationHandler.DeviceQueryRemove(m);
+            messageHandlers[(uint) DBT_Event.DBT_DEVICEQUERYREMOVEFAILED] =
+                m => NotificationHandler.DeviceQueryRemoveFailed(m);
+            messageHandlers[(uint) DBT_Event.DBT_DEVICEREMOVECOMPLETE] =
+                m => NotificationHandler.DeviceRemoveComplete(m);
+            messageHandlers[(uint) DBT_Event.DBT_DEVICEREMOVEPENDING] =
+                m => NotificationHandler.DeviceRemovePending(m);
+            messageHandlers[(uint) DBT_Event.DBT_DEVICETYPESPECIFIC] =
+                m => NotificationHandler.DeviceSpecificEvent(m);
+            messageHandlers[(uint) DBT_Event.DBT_DEVNODES_CHANGED] =
+                m => NotificationHandler.DeviceNodesChanged(m);
+            messageHandlers[(uint) DBT_Event.DBT_QUERYCHANGECONFIG] =
+                m => NotificationHandler.QueryChangeConfiguration(m);
+        }
+
+        private void InvokeNotificationHandler(Message m) {
+            // The event code, for example DBT_DEVICEARRIVAL, travels in WParam and is converted to
+            // uint to match the table's keys.
+            var wParam = (uint) m.WParam.ToInt32();
+            if (messageHandlers.ContainsKey(wParam)) {
+                messageHandlers[wParam](m);
+            }
+        }
+
+        public void Dispose() {
+            Dispose(true);
+        }
+
+        protected bool Disposed {
+            get;
+            private set;
+        }
+
+        /// <summary>
+        /// Release runs on every call, whether disposing or finalizing; Disposed only records the
+        /// first explicit disposal.
+        /// </summary>
+        protected virtual void Dispose(bool disposing) {
+            if (disposing && !Disposed) {
+                Disposed = true;
+            }
+
+            Release();
+        }
+
+        /// <summary>
+        /// Unregisters first, then releases the window handle and drops the reference, so a later
+        /// Release skips the window.
+        /// </summary>
+        private void Release() {
+            UnregisterNotification();
+
+            if (notificationWindow != null) {
+                notificationWindow.ReleaseHandle();
+                notificationWindow = null;
+            }
+        }
+
+        ~DeviceNotification() {
+            Dispose(false);
+            GC.SuppressFinalize(this);
+        }
+
+        #region IComponent Members
+
+        event EventHandler IComponent.Disposed {
+            add { eventHandlers.AddHandler(DisposedEvent, value); }
+            remove { eventHandlers.RemoveHandler(DisposedEvent, value); }
+        }
+
+        ISite IComponent.Site {
+            get;
+            set;
+        }
+
+        #endregion
+    }
+}

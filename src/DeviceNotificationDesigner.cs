@@ -1,0 +1,17 @@
+/*
+ * Designer for the adapter that offers an empty verb list, so the component shows no extra
+ * designer commands.
+ */
+namespace DeviceManagement {
+    using System.ComponentModel.Design;
+
+    public class DeviceNotificationDesigner : ComponentDesigner {
+        public override DesignerVerbCollection Verbs {
+            get {
+                var verbs = new DesignerVerbCollection();
+
+                return verbs;
+            }
+        }
+    }
+}
