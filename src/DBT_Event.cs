@@ -1,0 +1,28 @@
+namespace DeviceManagement
+{
+	/// <summary>
+	/// The event codes that WM_DEVICECHANGE carries in WParam.
+	/// </summary>
+	internal enum DBT_Event : uint
+	{
+		DBT_DEVNODES_CHANGED = 0x0007,
+		DBT_QUERYCHANGECONFIG = 0x0017,
+		DBT_CONFIGCHANGED = 0x0018,
+		DBT_CONFIGCHANGECANCELED = 0x0019,
+		DBT_DEVICEARRIVAL = 0x8000,
+		DBT_DEVICEQUERYREMOVE = 0x8001,
+		DBT_DEVICEQUERYREMOVEFAILED = 0x8002,
+		DBT_DEVICEREMOVEPENDING = 0x8003,
+		DBT_DEVICEREMOVECOMPLETE = 0x8004,
+		DBT_DEVICETYPESPECIFIC = 0x8005
+	}
+
+	/// <summary>
+	/// The flags of RegisterDeviceNotification.
+	/// </summary>
+	internal enum DBT_Flags : uint
+	{
+		DEVICE_NOTIFY_WINDOW_HANDLE = 0x00000000,
+		DEVICE_NOTIFY_ALL_INTERFACE_CLASSES = 0x00000004
+	}
+}
