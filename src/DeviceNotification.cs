@@ -19,7 +19,7 @@ namespace DeviceManagement {
         /// Maps each event code to a lambda that calls the matching handler method; codes without
         /// an entry are ignored.
         /// </summary>
-        private readonly IDictionary<uint, Action<Message>> messageHandlers = new Dictionary<uint, Action<Message>>();
+        private readonly IDictionary<uint, DeviceCallback> messageHandlers = new Dictionary<uint, DeviceCallback>();
         private IntPtr notificationHandle;
         private DeviceNotificationWindow notificationWindow;
 
@@ -75,7 +75,7 @@ namespace DeviceManagement {
         }
 
         private void DeviceChange_Callback(ref Message m) {
-            InvokeNotificationHandler(m);
+            InvokeNotificationHandler(ref m);
         }
 
         private void InitializeMessageHandlers() {
@@ -84,35 +84,35 @@ namespace DeviceManagement {
             }
 
             messageHandlers[(uint) DBT_Event.DBT_CONFIGCHANGECANCELED] =
-                m => NotificationHandler.ConfigurationChangeCanceled(m);
+                (ref Message m) => NotificationHandler.ConfigurationChangeCanceled(m);
 
             messageHandlers[(uint) DBT_Event.DBT_CONFIGCHANGED] =
-                m => NotificationHandler.DeviceConfigurationChanged(m);
+                (ref Message m) => NotificationHandler.DeviceConfigurationChanged(m);
 
             messageHandlers[(uint) DBT_Event.DBT_DEVICEARRIVAL] =
-                m => NotificationHandler.DeviceArrival(m);
+                (ref Message m) => NotificationHandler.DeviceArrival(m);
             messageHandlers[(uint) DBT_Event.DBT_DEVICEQUERYREMOVE] =
-                m => NotificationHandler.DeviceQueryRemove(m);
+                (ref Message m) => NotificationHandler.DeviceQueryRemove(ref m);
             messageHandlers[(uint) DBT_Event.DBT_DEVICEQUERYREMOVEFAILED] =
-                m => NotificationHandler.DeviceQueryRemoveFailed(m);
+                (ref Message m) => NotificationHandler.DeviceQueryRemoveFailed(m);
             messageHandlers[(uint) DBT_Event.DBT_DEVICEREMOVECOMPLETE] =
-                m => NotificationHandler.DeviceRemoveComplete(m);
+                (ref Message m) => NotificationHandler.DeviceRemoveComplete(m);
             messageHandlers[(uint) DBT_Event.DBT_DEVICEREMOVEPENDING] =
-                m => NotificationHandler.DeviceRemovePending(m);
+                (ref Message m) => NotificationHandler.DeviceRemovePending(m);
             messageHandlers[(uint) DBT_Event.DBT_DEVICETYPESPECIFIC] =
-                m => NotificationHandler.DeviceSpecificEvent(m);
+                (ref Message m) => NotificationHandler.DeviceSpecificEvent(m);
             messageHandlers[(uint) DBT_Event.DBT_DEVNODES_CHANGED] =
-                m => NotificationHandler.DeviceNodesChanged(m);
+                (ref Message m) => NotificationHandler.DeviceNodesChanged(m);
             messageHandlers[(uint) DBT_Event.DBT_QUERYCHANGECONFIG] =
-                m => NotificationHandler.QueryChangeConfiguration(m);
+                (ref Message m) => NotificationHandler.QueryChangeConfiguration(m);
         }
 
-        private void InvokeNotificationHandler(Message m) {
+        private void InvokeNotificationHandler(ref Message m) {
             // The event code, for example DBT_DEVICEARRIVAL, travels in WParam and is converted to
             // uint to match the table's keys.
             var wParam = (uint) m.WParam.ToInt32();
             if (messageHandlers.ContainsKey(wParam)) {
-                messageHandlers[wParam](m);
+                messageHandlers[wParam](ref m);
             }
         }
 

@@ -184,7 +184,7 @@ namespace DeviceManagement {
         /// back and setting Cancel to true selects BroadcastQueryDeny for m.Result, and otherwise
         /// the result is 1.
         /// </summary>
-        void IDeviceNotificationHandler.DeviceQueryRemove(Message m) {
+        void IDeviceNotificationHandler.DeviceQueryRemove(ref Message m) {
             var e = new DeviceNotificationCancelEventArgs(m);
             OnDeviceQueryRemove(e);
 

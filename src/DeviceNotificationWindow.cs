@@ -77,9 +77,9 @@ namespace DeviceManagement {
         }
 
         private void DeviceChange(ref Message m) {
-            InvokeDeviceCallback(ref m);
-            // Set after the callback, so any Result the callback stored is replaced by 1.
+            // Set before the callback, so 1 stays the answer only where the callback stores none.
             m.Result = (IntPtr) 1;
+            InvokeDeviceCallback(ref m);
         }
 
         private void InvokeDeviceCallback(ref Message m) {

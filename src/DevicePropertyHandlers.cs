@@ -23,9 +23,8 @@ namespace DeviceManagement
 
 		public static IEnumerable<string> ParseStringList(IntPtr pBuffer, uint propertyBufferSize)
 		{
-			// The byte count divided by the size of a two-byte char gives the character count, so
-			// a 20-byte buffer reads 10 characters.
-			int length = (int)propertyBufferSize / Marshal.SizeOf(typeof(short));
+			// The byte count divided by the size of the platform's char gives the character count.
+			int length = (int)propertyBufferSize / Marshal.SystemDefaultCharSize;
 			var multiSz = Marshal.PtrToStringAuto(pBuffer, length);
 			// Splitting on NUL and dropping empty entries removes the separators and trailing
 			// terminators, and the result is handed back as a read-only list.

@@ -46,7 +46,7 @@ namespace DeviceManagement
 		/// <param name="m">
 		/// The DEV_BROADCAST_HDR structure header contains information about the device event.
 		/// </param>
-		void DeviceQueryRemove(Message m);
+		void DeviceQueryRemove(ref Message m);
 
 		/// <summary>
 		/// Notifies that a request to remove a device or piece of media has failed
