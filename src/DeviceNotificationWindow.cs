@@ -2,7 +2,8 @@
  * Creates a hidden native window and forwards the device-change messages it receives to a
  * callback. The constructor registers the window class if needed, creates the window, stores the
  * callback and then attaches the handle, so that WndProc sees the window's messages. WndProc
- * passes WM_DEVICECHANGE messages with a non-zero LParam to the callback and marks them handled.
+ * passes WM_DEVICECHANGE messages with a non-zero LParam to the callback and marks them handled,
+ * so they do not reach the base procedure.
  */
 namespace DeviceManagement {
     using System;
@@ -47,13 +48,13 @@ namespace DeviceManagement {
         private static extern ushort RegisterClass([In] ref tagWNDCLASS lpWndClass);
 
         protected override void WndProc(ref Message m) {
-            // Messages without data in LParam skip the callback; every message still goes to the
-            // base procedure afterwards.
+            // Messages without data in LParam skip the callback and go to the base procedure;
+            // handled ones keep the Result the callback left, which the base procedure would replace.
             if (m.Msg == WM_DEVICECHANGE && m.LParam != IntPtr.Zero) {
                 DeviceChange(ref m);
+            } else {
+                base.WndProc(ref m);
             }
-
-            base.WndProc(ref m);
         }
 
         private static IntPtr CreateWindow() {

@@ -14,7 +14,15 @@
 #define PKEY_HARDWAREIDS 3
 #define PKEY_CAPABILITIES 17
 
-typedef struct { int count; int index[32]; } device_set;
+typedef struct { int used, count; int index[32]; } device_set;
+static device_set sets[64];
+
+/* A set handle is valid from SetupDiGetClassDevs until SetupDiDestroyDeviceInfoList. */
+static int valid(const device_set *set) {
+    if (set >= sets && set < sets + 64 && set->used) return 1;
+    set_last_error(ERROR_INVALID_HANDLE);
+    return 0;
+}
 
 static const device *class_device(const GUID *guid) {
     for (int i = 0; guid && i < device_count(); i++)
@@ -24,7 +32,11 @@ static const device *class_device(const GUID *guid) {
 }
 
 void *SetupDiGetClassDevsW(const GUID *guid, void *enumerator, void *hwnd, uint32_t flags) {
-    device_set *set = calloc(1, sizeof *set);
+    device_set *set = sets;
+    while (set < sets + 64 && set->used) set++;
+    if (set == sets + 64) { set_last_error(ERROR_INVALID_PARAMETER); return (void *) -1; }
+    memset(set, 0, sizeof *set);
+    set->used = 1;
     for (int i = 0; i < device_count(); i++) {
         const device *d = &devices[i];
         if (d->removed || ((flags & DIGCF_PRESENT) && !d->present)) continue;
@@ -38,9 +50,15 @@ void *SetupDiGetClassDevsW(const GUID *guid, void *enumerator, void *hwnd, uint3
 }
 void *SetupDiGetClassDevs(const GUID *g, void *e, void *h, uint32_t f) { return SetupDiGetClassDevsW(g, e, h, f); }
 
-int SetupDiDestroyDeviceInfoList(device_set *set) { free(set); return 1; }
+int SetupDiDestroyDeviceInfoList(device_set *set) {
+    if (!valid(set)) return 0;
+    set->used = 0;
+    set_last_error(0);
+    return 1;
+}
 
 int SetupDiEnumDeviceInfo(device_set *set, uint32_t index, SP_DEVINFO_DATA *data) {
+    if (!valid(set)) return 0;
     if (data->cbSize != sizeof *data) { set_last_error(ERROR_INVALID_USER_BUFFER); return 0; }
     while (index < (uint32_t) set->count && devices[set->index[index]].removed) index++;
     if (index >= (uint32_t) set->count) { set_last_error(ERROR_NO_MORE_ITEMS); return 0; }
@@ -53,6 +71,7 @@ int SetupDiEnumDeviceInfo(device_set *set, uint32_t index, SP_DEVINFO_DATA *data
 int SetupDiEnumDeviceInterfaces(device_set *set, SP_DEVINFO_DATA *data, const GUID *guid, uint32_t index,
                                 SP_DEVICE_INTERFACE_DATA *interface) {
     const device *d = device_of(data);
+    if (!valid(set)) return 0;
     if (!d || index > 0 || memcmp(guid, &d->interface_guid, sizeof(GUID))) { set_last_error(ERROR_NO_MORE_ITEMS); return 0; }
     interface->InterfaceClassGuid = d->interface_guid;
     interface->Flags = 1; /* SPINT_ACTIVE */
