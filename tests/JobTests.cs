@@ -1,0 +1,168 @@
+/*
+ * One test per job of the library, through its public classes against the stand-ins of stubs/
+ * and the fake device tree in stubs/devices.txt.
+ */
+namespace DeviceManagement.Tests {
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Runtime.InteropServices;
+    using System.Windows.Forms;
+    using NUnit.Framework;
+
+    [TestFixture]
+    public class JobTests {
+        internal static readonly Guid UnknownClass = new Guid("01234567-89ab-cdef-0123-456789abcdef");
+        internal const string CdRomPath = @"\\?\ide#cdromstub_dvd-rw#0001#{53f56308-b6bf-11d0-94f2-00a0c91efb8b}";
+        internal const string VolumeE = @"\\?\storage#volume#e#{53f5630d-b6bf-11d0-94f2-00a0c91efb8b}";
+        internal const string VolumeZ = @"\\?\storage#volume#z#{53f5630d-b6bf-11d0-94f2-00a0c91efb8b}";
+        internal const string PortPath = @"\\?\acpi#pnp0501#1#{86e0d1e0-8089-11d0-9ce4-08003e301f73}";
+
+        internal static DeviceInfoSet GetCdRoms() {
+            return new DeviceInterface(DeviceInterfacesClasses.GUID_DEVINTERFACE_CDROM).GetDeviceInfoSet();
+        }
+
+        [Test]
+        public void DeviceInfoSetsListTheDevicesOfTheirFilter() {
+            using (var all = DeviceInfoSet.GetAllClasses())
+            using (var present = DeviceInfoSet.GetAllClassesPresent())
+            using (var cdroms = DeviceInfoSet.GetPresent(new DeviceInterface(DeviceInterfacesClasses.GUID_DEVINTERFACE_CDROM))) {
+                Assert.AreEqual(5, all.GetDevices().Count());
+                Assert.AreEqual(4, present.GetDevices().Count());
+                Assert.AreEqual(1, cdroms.GetDevices().Count());
+                Assert.IsFalse(present.HasInterface());
+                Assert.IsTrue(cdroms.HasInterface());
+            }
+        }
+
+        [Test]
+        public void DeviceInterfaceDataGivesTheDevicePath() {
+            using (DeviceInfoSet cdroms = GetCdRoms()) {
+                DeviceInterfaceData data = cdroms.GetDeviceInterfaceData(cdroms.GetDevices().First()).Single();
+                Assert.AreEqual(DeviceInterfacesClasses.GUID_DEVINTERFACE_CDROM, data.InterfaceClassGuid);
+                Assert.AreEqual(CdRomPath, data.DevicePath);
+            }
+        }
+
+        [Test]
+        public void SetupClassesGiveNameDescriptionAndIcon() {
+            Assert.AreEqual("Ports", DeviceInfoSet.GetClassName(DeviceClasses.GUID_DEVCLASS_PORTS));
+            Assert.AreEqual("DVD/CD-ROM drives", DeviceInfoSet.GetClassDescription(DeviceClasses.GUID_DEVCLASS_CDROM));
+            Assert.AreNotEqual(IntPtr.Zero, DeviceInfoSet.GetClassIcon(DeviceClasses.GUID_DEVCLASS_VOLUME));
+        }
+
+        [Test]
+        public void DeviceImageListAddsEachClassIconOnce() {
+            var imageList = new ImageList();
+            var deviceImages = new DeviceImageList(imageList);
+            Assert.AreEqual(0, deviceImages.GetImage(DeviceClasses.GUID_DEVCLASS_CDROM));
+            Assert.AreEqual(1, deviceImages.GetImage(DeviceClasses.GUID_DEVCLASS_VOLUME));
+            Assert.AreEqual(0, deviceImages.GetImage(DeviceClasses.GUID_DEVCLASS_CDROM));
+            Assert.AreEqual(2, imageList.Images.Count);
+            Assert.AreEqual(16, deviceImages.GetClassIcon(DeviceClasses.GUID_DEVCLASS_PORTS).Width);
+        }
+
+        [Test]
+        public void DevicePropertiesParseAsTheSetupApiReturnsThem() {
+            using (DeviceInfoSet cdroms = GetCdRoms()) {
+                DeviceInfo cdrom = cdroms.GetDevices().First();
+                Assert.AreEqual("Stub DVD-RW Drive", ReadProperty(cdroms, cdrom, 14, DevicePropertyHandlers.ParseString).Value);
+                Assert.AreEqual(DeviceClasses.GUID_DEVCLASS_CDROM, ReadProperty(cdroms, cdrom, 10, DevicePropertyHandlers.ParseGuid).Value);
+                CollectionAssert.AreEqual(new[] {"CDROM", "cdrom"}, (IEnumerable<string>) ReadProperty(cdroms, cdrom, 3, DevicePropertyHandlers.ParseStringList).Value);
+                Assert.AreEqual(4u, ReadProperty(cdroms, cdrom, 17, DevicePropertyHandlers.ParseUInt32).Value);
+            }
+        }
+
+        [Test]
+        public void CdRomDigitalPlaybackIsEnabledAndDisabled() {
+            using (DeviceInfoSet cdroms = GetCdRoms()) {
+                DeviceInfo cdrom = cdroms.GetDevices().First();
+                CdRom.EnableDigitalPlayback(cdroms, cdrom, true);
+                Assert.IsTrue(CdRom.IsDigitalPlaybackEnabled(cdroms, cdrom));
+                CdRom.EnableDigitalPlayback(cdroms, cdrom, false);
+                Assert.IsFalse(CdRom.IsDigitalPlaybackEnabled(cdroms, cdrom));
+            }
+        }
+
+        [Test]
+        public void DeviceIOControlLocksAndUnlocksAVolume() {
+            using (var volume = new DeviceIOControlHandle(VolumeE, DeviceAccess.SendReceive)) {
+                Assert.IsTrue(volume.Send(DeviceIOControl.FSCTL_LOCK_VOLUME));
+                Assert.IsFalse(volume.Send(DeviceIOControl.FSCTL_LOCK_VOLUME));
+                Assert.IsTrue(volume.Send(DeviceIOControl.FSCTL_DISMOUNT_VOLUME));
+                Assert.IsTrue(volume.Send(DeviceIOControl.FSCTL_UNLOCK_VOLUME));
+                Assert.IsFalse(volume.Send(DeviceIOControl.FSCTL_UNLOCK_VOLUME));
+            }
+        }
+
+        [Test]
+        public void DeviceNotificationsReachTheHandlerEvents() {
+            using (var notification = new DeviceNotification()) {
+                var handler = new DeviceNotificationHandler();
+                notification.NotificationHandler = handler;
+                var received = new List<string>();
+                handler.DeviceArrival += (sender, e) => received.Add(e.IsInterface() ? e.GetInterface().Name : e.GetPort().Name);
+                handler.DeviceRemoveComplete += (sender, e) => received.Add("removed " + e.GetInterface().Name);
+                handler.DeviceNodesChanged += (sender, e) => received.Add("nodes " + e.IsHandle());
+                notification.Register(DeviceType.Interface);
+
+                StubDevices.DeviceChange(DBT_Event.DBT_DEVICEARRIVAL, CdRomPath, DeviceType.Interface);
+                StubDevices.DeviceChange(DBT_Event.DBT_DEVICEARRIVAL, PortPath, DeviceType.PortDevice);
+                StubDevices.DeviceChange(DBT_Event.DBT_DEVNODES_CHANGED, CdRomPath, DeviceType.FileSystemHandle);
+                StubDevices.DeviceChange(DBT_Event.DBT_DEVICEREMOVECOMPLETE, CdRomPath, DeviceType.Interface);
+                CollectionAssert.AreEqual(new[] {CdRomPath, "COM1", "nodes True", "removed " + CdRomPath}, received);
+            }
+        }
+
+        [Test]
+        public void VolumeNotificationsGiveTheDriveLetterAndFlags() {
+            using (var notification = new DeviceNotification()) {
+                var handler = new VolumeNotificationHandler();
+                notification.NotificationHandler = handler;
+                Volume arrived = null, removed = null;
+                handler.VolumeArrival += (sender, e) => arrived = e.GetVolume();
+                handler.VolumeRemoveComplete += (sender, e) => removed = e.GetVolume();
+                notification.Register(DeviceType.LogicalVolume);
+
+                StubDevices.DeviceChange(DBT_Event.DBT_DEVICEARRIVAL, VolumeE, DeviceType.LogicalVolume);
+                StubDevices.DeviceChange(DBT_Event.DBT_DEVICEREMOVECOMPLETE, VolumeZ, DeviceType.LogicalVolume);
+                Assert.AreEqual("E", arrived.DriveLetter);
+                Assert.IsTrue(arrived.IsMedia());
+                Assert.AreEqual("Z", removed.DriveLetter);
+                Assert.IsTrue(removed.IsNetworkVolume());
+            }
+        }
+
+        [Test]
+        public void DeviceNotificationAdapterRegistersTheControl() {
+            using (var form = new Form()) {
+                var button = new Button();
+                form.Controls.Add(button);
+                var adapter = new DeviceNotificationAdapter();
+                adapter.SetReceiveNotifications(button, true);
+                Assert.AreEqual(IntPtr.Zero, StubDevices.DeviceChange(DBT_Event.DBT_DEVICEARRIVAL, CdRomPath, DeviceType.Interface));
+                Assert.AreNotEqual(IntPtr.Zero, button.Handle);
+                Assert.IsTrue(adapter.GetReceiveNotifications(button));
+                Assert.AreEqual(new IntPtr(1), StubDevices.DeviceChange(DBT_Event.DBT_DEVICEARRIVAL, CdRomPath, DeviceType.Interface));
+            }
+        }
+
+        /// <summary>
+        /// Reads one device property with a size query first, as the setup API is called.
+        /// </summary>
+        private static DeviceProperty ReadProperty<T>(DeviceInfoSet set, DeviceInfo device, uint propertyId, Func<IntPtr, uint, T> parse) {
+            var key = new DevicePropertyKey(new Guid("a45c254e-df1c-4efd-8020-67d146a850e0"), propertyId);
+            DEVPROPKEY propertyKey = key.PropKey;
+            SP_DEVINFO_DATA deviceInfoData = device._deviceInfoData;
+            uint type = 0, size = 0;
+            DeviceInstallation.SetupDiGetDeviceProperty(set.Handle, ref deviceInfoData, ref propertyKey, ref type, IntPtr.Zero, 0, ref size, 0);
+            IntPtr buffer = Marshal.AllocHGlobal((int) size);
+            try {
+                DeviceInstallation.SetupDiGetDeviceProperty(set.Handle, ref deviceInfoData, ref propertyKey, ref type, buffer, size, ref size, 0);
+                return new DeviceProperty(key, parse(buffer, size));
+            } finally {
+                Marshal.FreeHGlobal(buffer);
+            }
+        }
+    }
+}
