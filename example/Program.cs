@@ -5,11 +5,9 @@
 namespace DeviceManagement.Example {
     using System;
     using System.Linq;
-    using System.Runtime.InteropServices;
     using System.Windows.Forms;
 
     internal static class Program {
-        private static readonly Guid DeviceCategory = new Guid("a45c254e-df1c-4efd-8020-67d146a850e0");
         private static readonly Guid UnknownClass = new Guid("01234567-89ab-cdef-0123-456789abcdef");
         private const string VolumeE = @"\\?\storage#volume#e#{53f5630d-b6bf-11d0-94f2-00a0c91efb8b}";
         private const string VolumeZ = @"\\?\storage#volume#z#{53f5630d-b6bf-11d0-94f2-00a0c91efb8b}";
@@ -56,10 +54,10 @@ namespace DeviceManagement.Example {
 
                 Console.WriteLine("5. Device property values");
                 DeviceInfo cdrom = cdroms.GetDevices().First();
-                Console.WriteLine("   friendly name: {0}", ReadProperty(cdroms, cdrom, 14, DevicePropertyHandlers.ParseString).Value);
-                Console.WriteLine("   class GUID: {0}", ReadProperty(cdroms, cdrom, 10, DevicePropertyHandlers.ParseGuid).Value);
-                Console.WriteLine("   hardware IDs: {0}", string.Join(", ", (System.Collections.Generic.IEnumerable<string>) ReadProperty(cdroms, cdrom, 3, DevicePropertyHandlers.ParseStringList).Value));
-                Console.WriteLine("   capabilities: 0x{0:X}", ReadProperty(cdroms, cdrom, 17, DevicePropertyHandlers.ParseUInt32).Value);
+                Console.WriteLine("   friendly name: {0}", PropertyReader.ReadProperty(cdroms, cdrom, 14, DevicePropertyHandlers.ParseString).Value);
+                Console.WriteLine("   class GUID: {0}", PropertyReader.ReadProperty(cdroms, cdrom, 10, DevicePropertyHandlers.ParseGuid).Value);
+                Console.WriteLine("   hardware IDs: {0}", string.Join(", ", (System.Collections.Generic.IEnumerable<string>) PropertyReader.ReadProperty(cdroms, cdrom, 3, DevicePropertyHandlers.ParseStringList).Value));
+                Console.WriteLine("   capabilities: 0x{0:X}", PropertyReader.ReadProperty(cdroms, cdrom, 17, DevicePropertyHandlers.ParseUInt32).Value);
 
                 Console.WriteLine("6. CD-ROM digital playback");
                 Console.WriteLine("   enabled: {0}", CdRom.IsDigitalPlaybackEnabled(cdroms, cdrom));
@@ -151,25 +149,6 @@ namespace DeviceManagement.Example {
                 Console.WriteLine("   receives notifications: {0}, handle {1}, answer {2}", adapter.GetReceiveNotifications(button), button.Handle != IntPtr.Zero,
                                   StubDevices.DeviceChange(DBT_Event.DBT_DEVICEARRIVAL, CdRomPath, DeviceType.Interface));
                 Console.WriteLine("   designer verbs: {0}", new DeviceNotificationDesigner().Verbs.Count);
-            }
-        }
-
-        /// <summary>
-        /// Reads one device property as the setup API returns it, with a size query first, and
-        /// parses the buffer.
-        /// </summary>
-        private static DeviceProperty ReadProperty<T>(DeviceInfoSet set, DeviceInfo device, uint propertyId, Func<IntPtr, uint, T> parse) {
-            var key = new DevicePropertyKey(DeviceCategory, propertyId);
-            DEVPROPKEY propertyKey = key.PropKey;
-            SP_DEVINFO_DATA deviceInfoData = device._deviceInfoData;
-            uint type = 0, size = 0;
-            DeviceInstallation.SetupDiGetDeviceProperty(set.Handle, ref deviceInfoData, ref propertyKey, ref type, IntPtr.Zero, 0, ref size, 0);
-            IntPtr buffer = Marshal.AllocHGlobal((int) size);
-            try {
-                DeviceInstallation.SetupDiGetDeviceProperty(set.Handle, ref deviceInfoData, ref propertyKey, ref type, buffer, size, ref size, 0);
-                return new DeviceProperty(key, parse(buffer, size));
-            } finally {
-                Marshal.FreeHGlobal(buffer);
             }
         }
     }

@@ -6,7 +6,6 @@ namespace DeviceManagement.Tests {
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using System.Runtime.InteropServices;
     using System.Windows.Forms;
     using NUnit.Framework;
 
@@ -66,10 +65,10 @@ namespace DeviceManagement.Tests {
         public void DevicePropertiesParseAsTheSetupApiReturnsThem() {
             using (DeviceInfoSet cdroms = GetCdRoms()) {
                 DeviceInfo cdrom = cdroms.GetDevices().First();
-                Assert.AreEqual("Stub DVD-RW Drive", ReadProperty(cdroms, cdrom, 14, DevicePropertyHandlers.ParseString).Value);
-                Assert.AreEqual(DeviceClasses.GUID_DEVCLASS_CDROM, ReadProperty(cdroms, cdrom, 10, DevicePropertyHandlers.ParseGuid).Value);
-                CollectionAssert.AreEqual(new[] {"CDROM", "cdrom"}, (IEnumerable<string>) ReadProperty(cdroms, cdrom, 3, DevicePropertyHandlers.ParseStringList).Value);
-                Assert.AreEqual(4u, ReadProperty(cdroms, cdrom, 17, DevicePropertyHandlers.ParseUInt32).Value);
+                Assert.AreEqual("Stub DVD-RW Drive", PropertyReader.ReadProperty(cdroms, cdrom, 14, DevicePropertyHandlers.ParseString).Value);
+                Assert.AreEqual(DeviceClasses.GUID_DEVCLASS_CDROM, PropertyReader.ReadProperty(cdroms, cdrom, 10, DevicePropertyHandlers.ParseGuid).Value);
+                CollectionAssert.AreEqual(new[] {"CDROM", "cdrom"}, (IEnumerable<string>) PropertyReader.ReadProperty(cdroms, cdrom, 3, DevicePropertyHandlers.ParseStringList).Value);
+                Assert.AreEqual(4u, PropertyReader.ReadProperty(cdroms, cdrom, 17, DevicePropertyHandlers.ParseUInt32).Value);
             }
         }
 
@@ -144,24 +143,6 @@ namespace DeviceManagement.Tests {
                 Assert.AreNotEqual(IntPtr.Zero, button.Handle);
                 Assert.IsTrue(adapter.GetReceiveNotifications(button));
                 Assert.AreEqual(new IntPtr(1), StubDevices.DeviceChange(DBT_Event.DBT_DEVICEARRIVAL, CdRomPath, DeviceType.Interface));
-            }
-        }
-
-        /// <summary>
-        /// Reads one device property with a size query first, as the setup API is called.
-        /// </summary>
-        private static DeviceProperty ReadProperty<T>(DeviceInfoSet set, DeviceInfo device, uint propertyId, Func<IntPtr, uint, T> parse) {
-            var key = new DevicePropertyKey(new Guid("a45c254e-df1c-4efd-8020-67d146a850e0"), propertyId);
-            DEVPROPKEY propertyKey = key.PropKey;
-            SP_DEVINFO_DATA deviceInfoData = device._deviceInfoData;
-            uint type = 0, size = 0;
-            DeviceInstallation.SetupDiGetDeviceProperty(set.Handle, ref deviceInfoData, ref propertyKey, ref type, IntPtr.Zero, 0, ref size, 0);
-            IntPtr buffer = Marshal.AllocHGlobal((int) size);
-            try {
-                DeviceInstallation.SetupDiGetDeviceProperty(set.Handle, ref deviceInfoData, ref propertyKey, ref type, buffer, size, ref size, 0);
-                return new DeviceProperty(key, parse(buffer, size));
-            } finally {
-                Marshal.FreeHGlobal(buffer);
             }
         }
     }
