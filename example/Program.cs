@@ -8,11 +8,6 @@ namespace DeviceManagement.Example {
     using System.Windows.Forms;
 
     internal static class Program {
-        private static readonly Guid UnknownClass = new Guid("01234567-89ab-cdef-0123-456789abcdef");
-        private const string VolumeE = @"\\?\storage#volume#e#{53f5630d-b6bf-11d0-94f2-00a0c91efb8b}";
-        private const string VolumeZ = @"\\?\storage#volume#z#{53f5630d-b6bf-11d0-94f2-00a0c91efb8b}";
-        private const string CdRomPath = @"\\?\ide#cdromstub_dvd-rw#0001#{53f56308-b6bf-11d0-94f2-00a0c91efb8b}";
-        private const string PortPath = @"\\?\acpi#pnp0501#1#{86e0d1e0-8089-11d0-9ce4-08003e301f73}";
 
         [STAThread]
         private static void Main() {
@@ -36,7 +31,7 @@ namespace DeviceManagement.Example {
                 }
                 var keys = DeviceInstallation.GetClassPropertyKeys(new DeviceInterface(DeviceInterfacesClasses.GUID_DEVINTERFACE_CDROM));
                 Console.WriteLine("   class property keys: {0}", keys == null ? "null" : string.Join(", ", keys));
-                Console.WriteLine("   unknown class: {0}, {1}", DeviceInfoSet.GetClassName(UnknownClass) ?? "null", Kernel32.GetLastErrorMessage());
+                Console.WriteLine("   unknown class: {0}, {1}", DeviceInfoSet.GetClassName(StubDevices.UnknownClass) ?? "null", Kernel32.GetLastErrorMessage());
                 all.Dispose();
                 try {
                     all.GetDevices();
@@ -50,7 +45,7 @@ namespace DeviceManagement.Example {
                 Console.WriteLine("   icon {0}x{1}, images CD-ROM {2}, Volume {3}, unknown {4}, list holds {5}",
                                   deviceImages.GetClassIcon(DeviceClasses.GUID_DEVCLASS_CDROM).Width, deviceImages.GetClassIcon(DeviceClasses.GUID_DEVCLASS_CDROM).Height,
                                   deviceImages.GetImage(DeviceClasses.GUID_DEVCLASS_CDROM), deviceImages.GetImage(DeviceClasses.GUID_DEVCLASS_VOLUME),
-                                  deviceImages.GetImage(UnknownClass), imageList.Images.Count);
+                                  deviceImages.GetImage(StubDevices.UnknownClass), imageList.Images.Count);
 
                 Console.WriteLine("5. Device property values");
                 DeviceInfo cdrom = cdroms.GetDevices().First();
@@ -77,7 +72,7 @@ namespace DeviceManagement.Example {
             Console.WriteLine("7. Device I/O control");
             Console.WriteLine("   FSCTL_LOCK_VOLUME 0x{0:X}, MakeControlCode(FILE_DEVICE_CD_ROM, 0x12, 0, 1) 0x{1:X}", DeviceIOControl.FSCTL_LOCK_VOLUME,
                               DeviceIOControl.MakeControlCode(DeviceIOControl.FILE_DEVICE_CD_ROM, 0x12, 0, 1));
-            using (var volume = new DeviceIOControlHandle(VolumeE, DeviceAccess.SendReceive)) {
+            using (var volume = new DeviceIOControlHandle(StubDevices.VolumeE, DeviceAccess.SendReceive)) {
                 Console.WriteLine("   lock {0}, lock again {1}, dismount {2}, unlock {3}, unlock again {4}",
                                   volume.Send(DeviceIOControl.FSCTL_LOCK_VOLUME), volume.Send(DeviceIOControl.FSCTL_LOCK_VOLUME),
                                   volume.Send(DeviceIOControl.FSCTL_DISMOUNT_VOLUME), volume.Send(DeviceIOControl.FSCTL_UNLOCK_VOLUME),
@@ -111,18 +106,18 @@ namespace DeviceManagement.Example {
                     return StubDevices.DeviceChange(deviceEvent, path, type);
                 };
                 notification.Register(DeviceType.Interface);
-                send(DBT_Event.DBT_DEVICEARRIVAL, CdRomPath, DeviceType.Interface);
-                send(DBT_Event.DBT_DEVICEARRIVAL, PortPath, DeviceType.PortDevice);
+                send(DBT_Event.DBT_DEVICEARRIVAL, StubDevices.CdRomPath, DeviceType.Interface);
+                send(DBT_Event.DBT_DEVICEARRIVAL, StubDevices.PortPath, DeviceType.PortDevice);
                 foreach (var deviceEvent in new[] {DBT_Event.DBT_DEVICETYPESPECIFIC, DBT_Event.DBT_DEVNODES_CHANGED, DBT_Event.DBT_CONFIGCHANGED,
                                                    DBT_Event.DBT_QUERYCHANGECONFIG, DBT_Event.DBT_CONFIGCHANGECANCELED}) {
-                    send(deviceEvent, CdRomPath, DeviceType.FileSystemHandle);
+                    send(deviceEvent, StubDevices.CdRomPath, DeviceType.FileSystemHandle);
                 }
-                Console.WriteLine("   query-remove allowed: 0x{0:X}", send(DBT_Event.DBT_DEVICEQUERYREMOVE, CdRomPath, DeviceType.Interface).ToInt64());
+                Console.WriteLine("   query-remove allowed: 0x{0:X}", send(DBT_Event.DBT_DEVICEQUERYREMOVE, StubDevices.CdRomPath, DeviceType.Interface).ToInt64());
                 veto = true;
-                Console.WriteLine("   query-remove vetoed: 0x{0:X}", send(DBT_Event.DBT_DEVICEQUERYREMOVE, CdRomPath, DeviceType.Interface).ToInt64());
-                send(DBT_Event.DBT_DEVICEQUERYREMOVEFAILED, CdRomPath, DeviceType.Interface);
-                send(DBT_Event.DBT_DEVICEREMOVEPENDING, CdRomPath, DeviceType.Interface);
-                send(DBT_Event.DBT_DEVICEREMOVECOMPLETE, CdRomPath, DeviceType.Interface);
+                Console.WriteLine("   query-remove vetoed: 0x{0:X}", send(DBT_Event.DBT_DEVICEQUERYREMOVE, StubDevices.CdRomPath, DeviceType.Interface).ToInt64());
+                send(DBT_Event.DBT_DEVICEQUERYREMOVEFAILED, StubDevices.CdRomPath, DeviceType.Interface);
+                send(DBT_Event.DBT_DEVICEREMOVEPENDING, StubDevices.CdRomPath, DeviceType.Interface);
+                send(DBT_Event.DBT_DEVICEREMOVECOMPLETE, StubDevices.CdRomPath, DeviceType.Interface);
             }
 
             Console.WriteLine("9. Volume notifications");
@@ -135,8 +130,8 @@ namespace DeviceManagement.Example {
                 handler.VolumeArrival += print;
                 handler.VolumeRemoveComplete += print;
                 notification.Register(DeviceType.LogicalVolume);
-                StubDevices.DeviceChange(DBT_Event.DBT_DEVICEARRIVAL, VolumeE, DeviceType.LogicalVolume);
-                StubDevices.DeviceChange(DBT_Event.DBT_DEVICEREMOVECOMPLETE, VolumeZ, DeviceType.LogicalVolume);
+                StubDevices.DeviceChange(DBT_Event.DBT_DEVICEARRIVAL, StubDevices.VolumeE, DeviceType.LogicalVolume);
+                StubDevices.DeviceChange(DBT_Event.DBT_DEVICEREMOVECOMPLETE, StubDevices.VolumeZ, DeviceType.LogicalVolume);
             }
 
             Console.WriteLine("10. WinForms extender");
@@ -145,9 +140,9 @@ namespace DeviceManagement.Example {
                 form.Controls.Add(button);
                 var adapter = new DeviceNotificationAdapter();
                 adapter.SetReceiveNotifications(button, true);
-                Console.WriteLine("   before the handle: answer {0}", StubDevices.DeviceChange(DBT_Event.DBT_DEVICEARRIVAL, CdRomPath, DeviceType.Interface));
+                Console.WriteLine("   before the handle: answer {0}", StubDevices.DeviceChange(DBT_Event.DBT_DEVICEARRIVAL, StubDevices.CdRomPath, DeviceType.Interface));
                 Console.WriteLine("   receives notifications: {0}, handle {1}, answer {2}", adapter.GetReceiveNotifications(button), button.Handle != IntPtr.Zero,
-                                  StubDevices.DeviceChange(DBT_Event.DBT_DEVICEARRIVAL, CdRomPath, DeviceType.Interface));
+                                  StubDevices.DeviceChange(DBT_Event.DBT_DEVICEARRIVAL, StubDevices.CdRomPath, DeviceType.Interface));
                 Console.WriteLine("   designer verbs: {0}", new DeviceNotificationDesigner().Verbs.Count);
             }
         }

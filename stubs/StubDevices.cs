@@ -11,9 +11,22 @@ namespace DeviceManagement {
     using System.Windows.Forms;
 
     internal static class StubDevices {
+        /// <summary>
+        /// A class GUID that the tree in stubs/devices.txt lacks, and device paths it holds.
+        /// </summary>
+        public static readonly Guid UnknownClass = new Guid("01234567-89ab-cdef-0123-456789abcdef");
+        public const string VolumeE = @"\\?\storage#volume#e#{53f5630d-b6bf-11d0-94f2-00a0c91efb8b}";
+        public const string VolumeZ = @"\\?\storage#volume#z#{53f5630d-b6bf-11d0-94f2-00a0c91efb8b}";
+        public const string CdRomPath = @"\\?\ide#cdromstub_dvd-rw#0001#{53f56308-b6bf-11d0-94f2-00a0c91efb8b}";
+        public const string PortPath = @"\\?\acpi#pnp0501#1#{86e0d1e0-8089-11d0-9ce4-08003e301f73}";
+
         private delegate IntPtr MessageSender(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
 
         private static readonly MessageSender sender = Send;
+        private static readonly Type msgType = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+        private static readonly MethodInfo sendMessage = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod(
+            "SendMessage", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public, null,
+            new[] {typeof(IntPtr), msgType, typeof(IntPtr), typeof(IntPtr)}, null);
 
         [DllImport("libwinstubs.so")]
         private static extern void StubSetMessageSender(MessageSender send);
@@ -34,11 +47,7 @@ namespace DeviceManagement {
         }
 
         private static IntPtr Send(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam) {
-            Type xplatUI = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
-            Type msgType = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
-            MethodInfo send = xplatUI.GetMethod("SendMessage", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public,
-                                                null, new[] {typeof(IntPtr), msgType, typeof(IntPtr), typeof(IntPtr)}, null);
-            return (IntPtr) send.Invoke(null, new[] {hWnd, Enum.ToObject(msgType, msg), wParam, lParam});
+            return (IntPtr) sendMessage.Invoke(null, new[] {hWnd, Enum.ToObject(msgType, msg), wParam, lParam});
         }
     }
 }

@@ -8,7 +8,6 @@
 #include <strings.h>
 #include "stubs.h"
 
-#define HANDLE_BASE 0x100
 #define FSCTL_LOCK_VOLUME 0x90018
 #define FSCTL_UNLOCK_VOLUME 0x9001C
 #define FSCTL_DISMOUNT_VOLUME 0x90020
@@ -64,7 +63,6 @@ uint32_t FormatMessage(uint32_t flags, void *source, uint32_t code, uint32_t lan
 }
 uint32_t FormatMessageW(uint32_t f, void *s, uint32_t c, uint32_t l, char **b, uint32_t n, void *a) { return FormatMessage(f, s, c, l, b, n, a); }
 
-/* A handle is the device's index plus HANDLE_BASE. */
 intptr_t CreateFile(const char *path, uint32_t access, uint32_t share, void *security, uint32_t disposition, uint32_t attributes, void *template_file) {
     device *d = device_by_path(path);
     if (!d) { set_last_error(ERROR_FILE_NOT_FOUND); return -1; }

@@ -13,6 +13,9 @@ typedef struct {
     int present, removed, playback, locked;
 } device;
 
+/* A file handle from CreateFile is the device's index plus HANDLE_BASE. */
+#define HANDLE_BASE 0x100
+
 #define ERROR_FILE_NOT_FOUND 2
 #define ERROR_INVALID_HANDLE 6
 #define ERROR_INVALID_FUNCTION 1

@@ -77,24 +77,25 @@ void StubSetMessageSender(message_sender send) { sender = send; }
 intptr_t StubDeviceChange(uint32_t event, const char *path, uint32_t type) {
     const device *d = device_by_path(path);
     intptr_t result = 0;
+    uint8_t buffer[1024] = { 0 };
+    uint32_t *header = (uint32_t *) buffer;
+    unsigned mask = 0, flags = 0;
     if (!d || !sender) return -1;
+    header[1] = type;
+    if (type == 2) { /* DEV_BROADCAST_VOLUME: unit mask and flags */
+        sscanf(d->data, "%x:%u", &mask, &flags);
+        header[0] = 18; header[3] = mask; *(uint16_t *) (buffer + 16) = (uint16_t) flags;
+    } else if (type == 3) { /* DEV_BROADCAST_PORT: the port name */
+        header[0] = 12 + (uint32_t) strlen(d->data) + 1; strcpy((char *) buffer + 12, d->data);
+    } else if (type == 5) { /* DEV_BROADCAST_DEVICEINTERFACE: interface class and device path */
+        header[0] = 28 + (uint32_t) strlen(d->path) + 1; memcpy(buffer + 12, &d->interface_guid, sizeof(GUID));
+        strcpy((char *) buffer + 28, d->path);
+    } else if (type == 6) { /* DEV_BROADCAST_HANDLE: the device's file handle; the registration is set per window */
+        header[0] = 56; *(intptr_t *) (buffer + 16) = HANDLE_BASE + (d - devices);
+    }
     for (int i = 0; i < 32; i++) {
-        uint8_t buffer[1024] = { 0 };
-        uint32_t *header = (uint32_t *) buffer;
-        unsigned mask = 0, flags = 0;
         if (!registered[i]) continue;
-        header[1] = type;
-        if (type == 2) { /* DEV_BROADCAST_VOLUME: unit mask and flags */
-            sscanf(d->data, "%x:%u", &mask, &flags);
-            header[0] = 18; header[3] = mask; *(uint16_t *) (buffer + 16) = (uint16_t) flags;
-        } else if (type == 3) { /* DEV_BROADCAST_PORT: the port name */
-            header[0] = 12 + (uint32_t) strlen(d->data) + 1; strcpy((char *) buffer + 12, d->data);
-        } else if (type == 5) { /* DEV_BROADCAST_DEVICEINTERFACE: interface class and device path */
-            header[0] = 28 + (uint32_t) strlen(d->path) + 1; memcpy(buffer + 12, &d->interface_guid, sizeof(GUID));
-            strcpy((char *) buffer + 28, d->path);
-        } else if (type == 6) { /* DEV_BROADCAST_HANDLE: the device's file handle and the registration */
-            header[0] = 56; *(intptr_t *) (buffer + 16) = 0x100 + (d - devices); *(intptr_t *) (buffer + 24) = NOTIFY_BASE + i;
-        }
+        if (type == 6) *(intptr_t *) (buffer + 24) = NOTIFY_BASE + i;
         intptr_t answer = sender(registered[i], WM_DEVICECHANGE, event, buffer);
         if (result != BROADCAST_QUERY_DENY) result = answer;
     }

@@ -11,11 +11,6 @@ namespace DeviceManagement.Tests {
 
     [TestFixture]
     public class JobTests {
-        internal static readonly Guid UnknownClass = new Guid("01234567-89ab-cdef-0123-456789abcdef");
-        internal const string CdRomPath = @"\\?\ide#cdromstub_dvd-rw#0001#{53f56308-b6bf-11d0-94f2-00a0c91efb8b}";
-        internal const string VolumeE = @"\\?\storage#volume#e#{53f5630d-b6bf-11d0-94f2-00a0c91efb8b}";
-        internal const string VolumeZ = @"\\?\storage#volume#z#{53f5630d-b6bf-11d0-94f2-00a0c91efb8b}";
-        internal const string PortPath = @"\\?\acpi#pnp0501#1#{86e0d1e0-8089-11d0-9ce4-08003e301f73}";
 
         internal static DeviceInfoSet GetCdRoms() {
             return new DeviceInterface(DeviceInterfacesClasses.GUID_DEVINTERFACE_CDROM).GetDeviceInfoSet();
@@ -39,7 +34,7 @@ namespace DeviceManagement.Tests {
             using (DeviceInfoSet cdroms = GetCdRoms()) {
                 DeviceInterfaceData data = cdroms.GetDeviceInterfaceData(cdroms.GetDevices().First()).Single();
                 Assert.AreEqual(DeviceInterfacesClasses.GUID_DEVINTERFACE_CDROM, data.InterfaceClassGuid);
-                Assert.AreEqual(CdRomPath, data.DevicePath);
+                Assert.AreEqual(StubDevices.CdRomPath, data.DevicePath);
             }
         }
 
@@ -85,7 +80,7 @@ namespace DeviceManagement.Tests {
 
         [Test]
         public void DeviceIOControlLocksAndUnlocksAVolume() {
-            using (var volume = new DeviceIOControlHandle(VolumeE, DeviceAccess.SendReceive)) {
+            using (var volume = new DeviceIOControlHandle(StubDevices.VolumeE, DeviceAccess.SendReceive)) {
                 Assert.IsTrue(volume.Send(DeviceIOControl.FSCTL_LOCK_VOLUME));
                 Assert.IsFalse(volume.Send(DeviceIOControl.FSCTL_LOCK_VOLUME));
                 Assert.IsTrue(volume.Send(DeviceIOControl.FSCTL_DISMOUNT_VOLUME));
@@ -105,11 +100,11 @@ namespace DeviceManagement.Tests {
                 handler.DeviceNodesChanged += (sender, e) => received.Add("nodes " + e.IsHandle());
                 notification.Register(DeviceType.Interface);
 
-                StubDevices.DeviceChange(DBT_Event.DBT_DEVICEARRIVAL, CdRomPath, DeviceType.Interface);
-                StubDevices.DeviceChange(DBT_Event.DBT_DEVICEARRIVAL, PortPath, DeviceType.PortDevice);
-                StubDevices.DeviceChange(DBT_Event.DBT_DEVNODES_CHANGED, CdRomPath, DeviceType.FileSystemHandle);
-                StubDevices.DeviceChange(DBT_Event.DBT_DEVICEREMOVECOMPLETE, CdRomPath, DeviceType.Interface);
-                CollectionAssert.AreEqual(new[] {CdRomPath, "COM1", "nodes True", "removed " + CdRomPath}, received);
+                StubDevices.DeviceChange(DBT_Event.DBT_DEVICEARRIVAL, StubDevices.CdRomPath, DeviceType.Interface);
+                StubDevices.DeviceChange(DBT_Event.DBT_DEVICEARRIVAL, StubDevices.PortPath, DeviceType.PortDevice);
+                StubDevices.DeviceChange(DBT_Event.DBT_DEVNODES_CHANGED, StubDevices.CdRomPath, DeviceType.FileSystemHandle);
+                StubDevices.DeviceChange(DBT_Event.DBT_DEVICEREMOVECOMPLETE, StubDevices.CdRomPath, DeviceType.Interface);
+                CollectionAssert.AreEqual(new[] {StubDevices.CdRomPath, "COM1", "nodes True", "removed " + StubDevices.CdRomPath}, received);
             }
         }
 
@@ -123,8 +118,8 @@ namespace DeviceManagement.Tests {
                 handler.VolumeRemoveComplete += (sender, e) => removed = e.GetVolume();
                 notification.Register(DeviceType.LogicalVolume);
 
-                StubDevices.DeviceChange(DBT_Event.DBT_DEVICEARRIVAL, VolumeE, DeviceType.LogicalVolume);
-                StubDevices.DeviceChange(DBT_Event.DBT_DEVICEREMOVECOMPLETE, VolumeZ, DeviceType.LogicalVolume);
+                StubDevices.DeviceChange(DBT_Event.DBT_DEVICEARRIVAL, StubDevices.VolumeE, DeviceType.LogicalVolume);
+                StubDevices.DeviceChange(DBT_Event.DBT_DEVICEREMOVECOMPLETE, StubDevices.VolumeZ, DeviceType.LogicalVolume);
                 Assert.AreEqual("E", arrived.DriveLetter);
                 Assert.IsTrue(arrived.IsMedia());
                 Assert.AreEqual("Z", removed.DriveLetter);
@@ -139,10 +134,10 @@ namespace DeviceManagement.Tests {
                 form.Controls.Add(button);
                 var adapter = new DeviceNotificationAdapter();
                 adapter.SetReceiveNotifications(button, true);
-                Assert.AreEqual(IntPtr.Zero, StubDevices.DeviceChange(DBT_Event.DBT_DEVICEARRIVAL, CdRomPath, DeviceType.Interface));
+                Assert.AreEqual(IntPtr.Zero, StubDevices.DeviceChange(DBT_Event.DBT_DEVICEARRIVAL, StubDevices.CdRomPath, DeviceType.Interface));
                 Assert.AreNotEqual(IntPtr.Zero, button.Handle);
                 Assert.IsTrue(adapter.GetReceiveNotifications(button));
-                Assert.AreEqual(new IntPtr(1), StubDevices.DeviceChange(DBT_Event.DBT_DEVICEARRIVAL, CdRomPath, DeviceType.Interface));
+                Assert.AreEqual(new IntPtr(1), StubDevices.DeviceChange(DBT_Event.DBT_DEVICEARRIVAL, StubDevices.CdRomPath, DeviceType.Interface));
             }
         }
     }

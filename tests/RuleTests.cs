@@ -35,9 +35,9 @@ namespace DeviceManagement.Tests {
 
         [Test]
         public void FailuresCarryTheSystemMessageOfTheLastError() {
-            Assert.IsNull(DeviceInfoSet.GetClassName(JobTests.UnknownClass));
+            Assert.IsNull(DeviceInfoSet.GetClassName(StubDevices.UnknownClass));
             Assert.AreEqual("The class is invalid.", Kernel32.GetLastErrorMessage());
-            Assert.IsNull(DeviceInfoSet.GetClassDescription(JobTests.UnknownClass));
+            Assert.IsNull(DeviceInfoSet.GetClassDescription(StubDevices.UnknownClass));
 
             using (var ports = new DeviceInterface(DeviceInterfacesClasses.GUID_DEVINTERFACE_COMPORT).GetDeviceInfoSet()) {
                 var e = Assert.Throws<DeviceManagementException>(() => CdRom.IsDigitalPlaybackEnabled(ports, ports.GetDevices().First()));
@@ -94,9 +94,9 @@ namespace DeviceManagement.Tests {
                 handler.DeviceQueryRemove += (sender, e) => ((DeviceNotificationCancelEventArgs) e).Cancel = veto;
                 notification.Register(DeviceType.Interface);
 
-                Assert.AreEqual(new IntPtr(1), StubDevices.DeviceChange(DBT_Event.DBT_DEVICEQUERYREMOVE, JobTests.CdRomPath, DeviceType.Interface));
+                Assert.AreEqual(new IntPtr(1), StubDevices.DeviceChange(DBT_Event.DBT_DEVICEQUERYREMOVE, StubDevices.CdRomPath, DeviceType.Interface));
                 veto = true;
-                Assert.AreEqual(new IntPtr(0x424D5144), StubDevices.DeviceChange(DBT_Event.DBT_DEVICEQUERYREMOVE, JobTests.CdRomPath, DeviceType.Interface));
+                Assert.AreEqual(new IntPtr(0x424D5144), StubDevices.DeviceChange(DBT_Event.DBT_DEVICEQUERYREMOVE, StubDevices.CdRomPath, DeviceType.Interface));
             }
         }
     }
