@@ -31,6 +31,8 @@ namespace DeviceManagement.Example {
                 }
                 var keys = DeviceInstallation.GetClassPropertyKeys(new DeviceInterface(DeviceInterfacesClasses.GUID_DEVINTERFACE_CDROM));
                 Console.WriteLine("   class property keys: {0}", keys == null ? "null" : string.Join(", ", keys));
+                keys = DeviceInstallation.GetClassPropertyKeys(new DeviceInterface(StubDevices.UnknownClass));
+                Console.WriteLine("   unknown interface class keys: {0}, {1}", keys == null ? "null" : string.Join(", ", keys), Kernel32.GetLastErrorMessage());
                 Console.WriteLine("   unknown class: {0}, {1}", DeviceInfoSet.GetClassName(StubDevices.UnknownClass) ?? "null", Kernel32.GetLastErrorMessage());
                 all.Dispose();
                 try {

@@ -240,11 +240,15 @@ namespace DeviceManagement {
             ref SP_CLASSIMAGELIST_DATA classImageListData
         );
 
-        [DllImport("Setupapi.dll")]
+        /// <summary>
+        /// Size-query form: pass null and count 0, and the call fails while writing the number of
+        /// keys into requiredPropertyKeyCount. Then call again with an array of that many keys.
+        /// </summary>
+        [DllImport("Setupapi.dll", SetLastError = true)]
 
         internal static extern bool SetupDiGetClassPropertyKeys(
             ref Guid classGuid,
-            out IntPtr pPropertyKeyArray,
+            [Out] DEVPROPKEY[] pPropertyKeyArray,
             UInt32 propertyKeyCount,
             out UInt32 requiredPropertyKeyCount,
             UInt32 flags);
@@ -325,10 +329,11 @@ namespace DeviceManagement {
 
             Guid classGuid = deviceInterface.ClassGuid;
             uint classGuidCount = 0;
-            IntPtr propertyKeyArray = IntPtr.Zero;
-            bool bResult = SetupDiGetClassPropertyKeys(ref classGuid, out propertyKeyArray, 0, out classGuidCount, 0x00000002);
+            SetupDiGetClassPropertyKeys(ref classGuid, null, 0, out classGuidCount, 0x00000002);
+            DEVPROPKEY[] propertyKeyArray = new DEVPROPKEY[classGuidCount];
+            bool bResult = SetupDiGetClassPropertyKeys(ref classGuid, propertyKeyArray, classGuidCount, out classGuidCount, 0x00000002);
 
-            return null;
+            return bResult ? Array.ConvertAll(propertyKeyArray, key => key.fmtid) : null;
         }
     }
 }

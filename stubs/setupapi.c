@@ -13,6 +13,10 @@
 #define PKEY_CLASSGUID 10
 #define PKEY_HARDWAREIDS 3
 #define PKEY_CAPABILITIES 17
+#define PKEY_CATEGORY "a45c254e-df1c-4efd-8020-67d146a850e0"
+#define DICLASSPROP_INTERFACE 0x2
+
+typedef struct { GUID fmtid; uint32_t pid; } DEVPROPKEY;
 
 typedef struct { int used, count; int index[32]; } device_set;
 static device_set sets[64];
@@ -148,22 +152,28 @@ int SetupDiGetClassImageIndex(SP_CLASSIMAGELIST_DATA *data, const GUID *guid, in
     return 1;
 }
 
-/* The class property keys are the four device properties below. */
-int SetupDiGetClassPropertyKeys(const GUID *guid, void *keys, uint32_t count, uint32_t *required, uint32_t flags) {
-    if (!class_device(guid)) return 0;
+/* The class property keys are the four device properties below. With DICLASSPROP_INTERFACE the
+ * GUID names an interface class of the tree, else a setup class. */
+int SetupDiGetClassPropertyKeys(const GUID *guid, DEVPROPKEY *keys, uint32_t count, uint32_t *required, uint32_t flags) {
+    static const uint32_t pids[] = { PKEY_FRIENDLYNAME, PKEY_CLASSGUID, PKEY_HARDWAREIDS, PKEY_CAPABILITIES };
+    int known = 0;
+    for (int i = 0; guid && i < device_count(); i++)
+        known |= !memcmp(guid, (flags & DICLASSPROP_INTERFACE) ? &devices[i].interface_guid : &devices[i].class_guid, sizeof(GUID));
+    if (!known) { set_last_error(ERROR_INVALID_CLASS); return 0; }
     if (required) *required = 4;
-    set_last_error(ERROR_INSUFFICIENT_BUFFER);
-    return 0;
+    if (!keys || count < 4) { set_last_error(ERROR_INSUFFICIENT_BUFFER); return 0; }
+    for (int i = 0; i < 4; i++) { parse_guid(PKEY_CATEGORY, &keys[i].fmtid); keys[i].pid = pids[i]; }
+    set_last_error(0);
+    return 1;
 }
 
-typedef struct { GUID fmtid; uint32_t pid; } DEVPROPKEY;
 int SetupDiGetDevicePropertyW(device_set *set, SP_DEVINFO_DATA *data, const DEVPROPKEY *key, uint32_t *type,
                               uint8_t *buffer, uint32_t size, uint32_t *required, uint32_t flags) {
     const device *d = device_of(data);
     uint8_t value[300];
     uint32_t need;
     GUID device_category;
-    parse_guid("a45c254e-df1c-4efd-8020-67d146a850e0", &device_category);
+    parse_guid(PKEY_CATEGORY, &device_category);
     if (!d || memcmp(&key->fmtid, &device_category, sizeof(GUID))) { set_last_error(ERROR_INVALID_PARAMETER); return 0; }
     switch (key->pid) {
     case PKEY_FRIENDLYNAME: *type = 0x12; need = (uint32_t) strlen(d->name) + 1; memcpy(value, d->name, need); break;

@@ -43,6 +43,8 @@ namespace DeviceManagement.Tests {
             Assert.AreEqual("Ports", DeviceInfoSet.GetClassName(DeviceClasses.GUID_DEVCLASS_PORTS));
             Assert.AreEqual("DVD/CD-ROM drives", DeviceInfoSet.GetClassDescription(DeviceClasses.GUID_DEVCLASS_CDROM));
             Assert.AreNotEqual(IntPtr.Zero, DeviceInfoSet.GetClassIcon(DeviceClasses.GUID_DEVCLASS_VOLUME));
+            CollectionAssert.AreEqual(Enumerable.Repeat(PropertyReader.DeviceCategory, 4),
+                                      DeviceInstallation.GetClassPropertyKeys(new DeviceInterface(DeviceInterfacesClasses.GUID_DEVINTERFACE_CDROM)));
         }
 
         [Test]

@@ -38,6 +38,8 @@ namespace DeviceManagement.Tests {
             Assert.IsNull(DeviceInfoSet.GetClassName(StubDevices.UnknownClass));
             Assert.AreEqual("The class is invalid.", Kernel32.GetLastErrorMessage());
             Assert.IsNull(DeviceInfoSet.GetClassDescription(StubDevices.UnknownClass));
+            Assert.IsNull(DeviceInstallation.GetClassPropertyKeys(new DeviceInterface(StubDevices.UnknownClass)));
+            Assert.AreEqual("The class is invalid.", Kernel32.GetLastErrorMessage());
 
             using (var ports = new DeviceInterface(DeviceInterfacesClasses.GUID_DEVINTERFACE_COMPORT).GetDeviceInfoSet()) {
                 var e = Assert.Throws<DeviceManagementException>(() => CdRom.IsDigitalPlaybackEnabled(ports, ports.GetDevices().First()));
