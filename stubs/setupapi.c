@@ -28,9 +28,10 @@ static int valid(const device_set *set) {
     return 0;
 }
 
-static const device *class_device(const GUID *guid) {
+/* The first device of a setup class, or with interface set of an interface class. */
+static const device *class_device(const GUID *guid, int interface) {
     for (int i = 0; guid && i < device_count(); i++)
-        if (memcmp(&devices[i].class_guid, guid, sizeof(GUID)) == 0) return &devices[i];
+        if (memcmp(interface ? &devices[i].interface_guid : &devices[i].class_guid, guid, sizeof(GUID)) == 0) return &devices[i];
     set_last_error(ERROR_INVALID_CLASS);
     return NULL;
 }
@@ -100,7 +101,7 @@ int SetupDiGetDeviceInterfaceDetail(device_set *set, SP_DEVICE_INTERFACE_DATA *i
 
 /* Class name and description go to UTF-16 buffers, sizes in characters with the terminating NUL. */
 static int class_text(const GUID *guid, const char *(*pick)(const device *), uint16_t *buffer, uint32_t size, uint32_t *required) {
-    const device *d = class_device(guid);
+    const device *d = class_device(guid, 0);
     if (!d) return 0;
     const char *text = pick(d);
     uint32_t need = (uint32_t) strlen(text) + 1;
@@ -134,7 +135,7 @@ static void *blank_icon(void) {
 }
 
 int SetupDiLoadClassIcon(const GUID *guid, void **large, int *mini) {
-    const device *d = class_device(guid);
+    const device *d = class_device(guid, 0);
     if (!d) { if (large) *large = NULL; return 0; }
     if (large) *large = blank_icon();
     if (mini) *mini = (int) (d - devices);
@@ -145,7 +146,7 @@ int SetupDiLoadClassIcon(const GUID *guid, void **large, int *mini) {
 typedef struct { uint32_t cbSize; void *ImageList; uintptr_t Reserved; } SP_CLASSIMAGELIST_DATA;
 int SetupDiGetClassImageList(SP_CLASSIMAGELIST_DATA *data) { data->ImageList = (void *) 1; set_last_error(0); return 1; }
 int SetupDiGetClassImageIndex(SP_CLASSIMAGELIST_DATA *data, const GUID *guid, int *index) {
-    const device *d = class_device(guid);
+    const device *d = class_device(guid, 0);
     if (!d) return 0;
     *index = (int) (d - devices);
     set_last_error(0);
@@ -156,10 +157,7 @@ int SetupDiGetClassImageIndex(SP_CLASSIMAGELIST_DATA *data, const GUID *guid, in
  * GUID names an interface class of the tree, else a setup class. */
 int SetupDiGetClassPropertyKeys(const GUID *guid, DEVPROPKEY *keys, uint32_t count, uint32_t *required, uint32_t flags) {
     static const uint32_t pids[] = { PKEY_FRIENDLYNAME, PKEY_CLASSGUID, PKEY_HARDWAREIDS, PKEY_CAPABILITIES };
-    int known = 0;
-    for (int i = 0; guid && i < device_count(); i++)
-        known |= !memcmp(guid, (flags & DICLASSPROP_INTERFACE) ? &devices[i].interface_guid : &devices[i].class_guid, sizeof(GUID));
-    if (!known) { set_last_error(ERROR_INVALID_CLASS); return 0; }
+    if (!class_device(guid, flags & DICLASSPROP_INTERFACE)) return 0;
     if (required) *required = 4;
     if (!keys || count < 4) { set_last_error(ERROR_INSUFFICIENT_BUFFER); return 0; }
     for (int i = 0; i < 4; i++) { parse_guid(PKEY_CATEGORY, &keys[i].fmtid); keys[i].pid = pids[i]; }
