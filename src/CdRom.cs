@@ -51,18 +51,26 @@ namespace DeviceManagement
             // The current state is read first, so a native call is made only when the state has to
             // change. If reading fails it throws, and no change is attempted.
             bool isDigitalPlaybackEnabled = IsDigitalPlaybackEnabled(deviceInfoSet, deviceInfo);
+            long returnValue = Kernel32.ERROR_SUCCESS;
 
             if (enable && !isDigitalPlaybackEnabled)
             {
                 // forceUnknown is passed only when enabling. The disable function takes no such
                 // flag.
-                DeviceManagement.CdromEnableDigitalPlayback(
+                returnValue = DeviceManagement.CdromEnableDigitalPlayback(
                     deviceInfoSet.Handle, ref internalDeviceInfo, forceUnknown);
             }
             else if (!enable && isDigitalPlaybackEnabled)
             {
-                DeviceManagement.CdromDisableDigitalPlayback(
+                returnValue = DeviceManagement.CdromDisableDigitalPlayback(
                     deviceInfoSet.Handle, ref internalDeviceInfo);
+            }
+
+            // A failed change throws with the message of the error code the function returned.
+            if (returnValue != Kernel32.ERROR_SUCCESS)
+            {
+                Kernel32.SetLastError((uint) returnValue);
+                Kernel32.ThrowDeviceManagementExceptionFromLastError();
             }
         }
 
@@ -90,8 +98,8 @@ namespace DeviceManagement
             // Is also set to fallse if there was an error:
             // http://msdn.microsoft.com/en-us/library/aa363217(v=VS.85).aspx
             bool isEnabled = false;
-            // Any result other than ERROR_SUCCESS leads to an exception built from the thread's
-            // last Win32 error.
+            // Any result other than ERROR_SUCCESS leads to an exception built from that result,
+            // which is made the thread's last Win32 error.
             long returnValue = DeviceManagement.CdromIsDigitalPlaybackEnabled(
                 deviceInfoSet.Handle, ref internalDeviceInfo, ref isEnabled);
 
@@ -100,9 +108,9 @@ namespace DeviceManagement
                 return isEnabled;
             }
 
+            Kernel32.SetLastError((uint) returnValue);
             Kernel32.ThrowDeviceManagementExceptionFromLastError();
-            // Reached only when the last error code is zero, because then no exception is thrown.
-            // The state is then reported as disabled.
+            // Not reached, because the code set above is never zero and so always throws.
             return false;
         }
     }

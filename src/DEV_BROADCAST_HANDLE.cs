@@ -16,7 +16,7 @@ namespace DeviceManagement
 		public IntPtr dbch_handle;
 		public IntPtr dbch_hdevnotify;
 		public Guid dbch_eventguid;
-		public long dbch_nameoffset;
+		public int dbch_nameoffset;
 		public byte dbch_data1;
 		public byte dbch_data2;
 	}

@@ -145,11 +145,12 @@ namespace DeviceManagement
         {
             // CreateFile returns -1 on failure. Storing the raw result in the protected handle
             // field hands ownership to SafeHandle, which then sees -1 as invalid.
+            // OPEN_EXISTING fails for a path that names no device instead of creating a file.
             handle = CreateFile(_devicePath,
                 (uint) accessFlags,
                 FILE_SHARE_READ | FILE_SHARE_WRITE,
                 IntPtr.Zero,
-                OPEN_ALWAYS,
+                OPEN_EXISTING,
                 FILE_ATTRIBUTE_NORMAL,
                 IntPtr.Zero);
         }

@@ -12,8 +12,8 @@ namespace DeviceManagement
 	public sealed class DeviceImageList
 	{
 		/// <summary>
-		/// Shared lock object for adding icons, so concurrent first lookups of different classes do
-		/// not add to the image list at the same time.
+		/// Shared lock object for looking up and adding icons, so concurrent first lookups do not
+		/// add to the image list at the same time or add one class twice.
 		/// </summary>
 		private readonly ImageList _imageList;
 		private readonly IDictionary<Guid, Icon> _icons = new Dictionary<Guid, Icon>();
@@ -44,19 +44,19 @@ namespace DeviceManagement
 		public Icon GetClassIcon(Guid classGuid)
 		{
 			// A class seen once is served from the cache, so its icon is created and added to the
-			// image list only once.
-			if (_icons.ContainsKey(classGuid))
+			// image list only once. The lock covers the lookup as well as the add.
+			lock (_imageList)
 			{
-				return _icons[classGuid];
-			}
-			
-			IntPtr iconPtr = DeviceInfoSet.GetClassIcon(classGuid);
-			if (iconPtr != IntPtr.Zero)
-			{
-				Icon icon;
-				
-				lock (_imageList)
+				if (_icons.ContainsKey(classGuid))
 				{
+					return _icons[classGuid];
+				}
+
+				IntPtr iconPtr = DeviceInfoSet.GetClassIcon(classGuid);
+				if (iconPtr != IntPtr.Zero)
+				{
+					Icon icon;
+
 					icon = Icon.FromHandle(iconPtr);
 					_icons[classGuid] = icon;
 					// The key is the GUID in "N" format (32 hex digits, no dashes), and GetImage

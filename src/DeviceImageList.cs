@@ -21,15 +21,19 @@ namespace DeviceManagement {
 			this.imageList = imageList;
 		}
 
+		/// <summary>
+		/// The lock covers the cache lookup too, so concurrent first requests for a class add its
+		/// icon once.
+		/// </summary>
 		public Icon GetClassIcon(Guid classGuid) {
-			if (this.icons.ContainsKey(classGuid)) {
-				return this.icons[classGuid];
-			}
+			lock(this.imageList) {
+				if (this.icons.ContainsKey(classGuid)) {
+					return this.icons[classGuid];
+				}
 
-			IntPtr hIcon = DeviceInfoSet.GetClassIcon(classGuid);
+				IntPtr hIcon = DeviceInfoSet.GetClassIcon(classGuid);
 
-			if (hIcon != IntPtr.Zero) {
-				lock(this.imageList) {
+				if (hIcon != IntPtr.Zero) {
 					Icon icon = Icon.FromHandle(hIcon);
 					this.icons[classGuid] = icon;
 					this.imageList.Images.Add(classGuid.ToString("N"), icon);

@@ -277,7 +277,7 @@ namespace DeviceManagement {
         }
 
         private static void ThrowDeviceInstallationExceptionFromLastError() {
-            uint errorCode = Kernel32.GetLastError();
+            uint errorCode = (uint) Marshal.GetLastWin32Error();
             // NoMoreItems is the normal end of a SetupDi enumeration, so it is passed through
             // silently like Success.
             if(errorCode != (int)Win32Error.Success) {
@@ -342,10 +342,11 @@ namespace DeviceManagement {
         /// </summary>
         private void Release() {
             // Errors from the destroy call are swallowed so that neither Dispose nor the finalizer
-            // thread ever throws.
+            // thread ever throws. The handle is cleared, so a later call destroys nothing.
             try {
                 if(Handle != IntPtr.Zero) {
                     DeviceInstallation.SetupDiDestroyDeviceInfoList(Handle);
+                    Handle = IntPtr.Zero;
                 }
             } catch {
             }

@@ -3,8 +3,8 @@
  * through DllImport. Each public method loads the library with Kernel32.LoadLibrary and finds the
  * export by name with Kernel32.GetProcAddress. It then wraps the pointer in a matching delegate
  * with Marshal.GetDelegateForFunctionPointer and invokes it with the caller's device set and
- * device data, returning the function's result unchanged. Nothing is cached, so every call repeats
- * the load and the lookup.
+ * device data, returning the function's 32-bit result unchanged. Nothing is cached, so every call
+ * repeats the load and the lookup, and frees the library again with Kernel32.FreeLibrary.
  */
 namespace DeviceManagement {
     using System;
@@ -20,43 +20,49 @@ namespace DeviceManagement {
         /// forceUnknown is marshalled as a 4-byte Win32 BOOL.
         /// </summary>
         [UnmanagedFunctionPointer(CallingConvention.StdCall, SetLastError = true)]
-        private delegate Int64 CdromEnableDigitalPlaybackProc(IntPtr devInfo, ref SP_DEVINFO_DATA deviceInfoData, [MarshalAs(UnmanagedType.Bool)] bool forceUnknown);
+        private delegate UInt32 CdromEnableDigitalPlaybackProc(IntPtr devInfo, ref SP_DEVINFO_DATA deviceInfoData, [MarshalAs(UnmanagedType.Bool)] bool forceUnknown);
 
-        public static Int64 CdromEnableDigitalPlayback(IntPtr devInfo, ref SP_DEVINFO_DATA deviceInfoData, bool forceUnknown) {
+        public static UInt32 CdromEnableDigitalPlayback(IntPtr devInfo, ref SP_DEVINFO_DATA deviceInfoData, bool forceUnknown) {
             IntPtr hModule = Kernel32.LoadLibrary(StorpropLibrary);
             IntPtr functionPointer = Kernel32.GetProcAddress(hModule, "CdromEnableDigitalPlayback");
 
             var enableDigitalPlayback = (CdromEnableDigitalPlaybackProc)Marshal.GetDelegateForFunctionPointer(functionPointer, typeof(CdromEnableDigitalPlaybackProc));
 
-            return enableDigitalPlayback(devInfo, ref deviceInfoData, forceUnknown);
+            UInt32 result = enableDigitalPlayback(devInfo, ref deviceInfoData, forceUnknown);
+            Kernel32.FreeLibrary(hModule);
+            return result;
         }
 
         [UnmanagedFunctionPointer(CallingConvention.StdCall)]
-        private delegate Int64 CdromDisableDigitalPlaybackProc(IntPtr devInfo, ref SP_DEVINFO_DATA deviceInfoData);
+        private delegate UInt32 CdromDisableDigitalPlaybackProc(IntPtr devInfo, ref SP_DEVINFO_DATA deviceInfoData);
 
-        public static Int64 CdromDisableDigitalPlayback(IntPtr devInfo, ref SP_DEVINFO_DATA deviceInfoData) {
+        public static UInt32 CdromDisableDigitalPlayback(IntPtr devInfo, ref SP_DEVINFO_DATA deviceInfoData) {
             IntPtr hModule = Kernel32.LoadLibrary(StorpropLibrary);
             IntPtr functionPointer = Kernel32.GetProcAddress(hModule, "CdromDisableDigitalPlayback");
 
             var disableDigitalPlayback = (CdromDisableDigitalPlaybackProc)Marshal.GetDelegateForFunctionPointer(functionPointer, typeof(CdromDisableDigitalPlaybackProc));
 
-            return disableDigitalPlayback(devInfo, ref deviceInfoData);
+            UInt32 result = disableDigitalPlayback(devInfo, ref deviceInfoData);
+            Kernel32.FreeLibrary(hModule);
+            return result;
         }
 
         [UnmanagedFunctionPointer(CallingConvention.StdCall)]
-        private delegate Int64 CdromIsDigitalPlaybackEnabledProc(IntPtr devInfo, ref SP_DEVINFO_DATA devInfoData, ref bool enabled);
+        private delegate UInt32 CdromIsDigitalPlaybackEnabledProc(IntPtr devInfo, ref SP_DEVINFO_DATA devInfoData, ref bool enabled);
 
         /// <summary>
         /// enabled is passed by reference so the native function can write the current state back
         /// into the caller's variable.
         /// </summary>
-        public static Int64 CdromIsDigitalPlaybackEnabled(IntPtr devInfo, ref SP_DEVINFO_DATA devInfoData, ref bool enabled) {
+        public static UInt32 CdromIsDigitalPlaybackEnabled(IntPtr devInfo, ref SP_DEVINFO_DATA devInfoData, ref bool enabled) {
             IntPtr hModule = Kernel32.LoadLibrary(StorpropLibrary);
             IntPtr functionPointer = Kernel32.GetProcAddress(hModule, "CdromIsDigitalPlaybackEnabled");
 
             var isDigitalPlaybackEnabled = (CdromIsDigitalPlaybackEnabledProc)Marshal.GetDelegateForFunctionPointer(functionPointer, typeof(CdromIsDigitalPlaybackEnabledProc));
 
-            return isDigitalPlaybackEnabled(devInfo, ref devInfoData, ref enabled);
+            UInt32 result = isDigitalPlaybackEnabled(devInfo, ref devInfoData, ref enabled);
+            Kernel32.FreeLibrary(hModule);
+            return result;
         }
     }
 }

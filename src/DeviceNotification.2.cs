@@ -83,8 +83,10 @@ namespace DeviceManagement
 		/// </summary>
 		public void Register(DeviceType deviceType)
 		{
-			// The window sends each device change message to DeviceChange_Callback. The null test
-			// always passes, because a constructor never yields null.
+			// The window and registration of an earlier call are released first. The window sends
+			// each device change message to DeviceChange_Callback. The null test always passes,
+			// because a constructor never yields null.
+			Release();
 			if ((_notificationWindow = new DeviceNotificationWindow(DeviceChange_Callback)) != null)
 			{
 				DEV_BROADCAST_DEVICEINTERFACE broadcastDeviceInterface = new DEV_BROADCAST_DEVICEINTERFACE();
@@ -111,11 +113,11 @@ namespace DeviceManagement
 		// ---------------------------------------------------------------------
 		public void UnregisterNotification()
 		{
-			// The handle is not cleared after unregistering, so a second call passes the same
-			// handle again.
+			// The handle is cleared after unregistering, so a second call does nothing.
 			if (_notificationHandle != IntPtr.Zero)
 			{
 				DeviceBroadcast.UnregisterDeviceNotification(_notificationHandle);
+				_notificationHandle = IntPtr.Zero;
 			}
 		}
 
@@ -182,6 +184,11 @@ namespace DeviceManagement
 			if (disposing && !Disposed)
 			{
 				Disposed = true;
+				var disposed = (EventHandler) _eventHandlers[disposedEvent];
+				if (disposed != null)
+				{
+					disposed(this, EventArgs.Empty);
+				}
 			}
 
 			// Release runs on every call, whether or not disposing is true and whether or not the

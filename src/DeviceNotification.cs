@@ -43,10 +43,11 @@ namespace DeviceManagement {
         }
 
         /// <summary>
-        /// Each call builds a new hidden window and overwrites notificationWindow and
-        /// notificationHandle with the new ones.
+        /// Each call first releases the window and registration of an earlier call, then builds a
+        /// new hidden window and registers it.
         /// </summary>
         public void Register(DeviceType deviceType) {
+            Release();
             notificationWindow = new DeviceNotificationWindow(DeviceChange_Callback);
 
             var deviceInterface = new DEV_BROADCAST_DEVICEINTERFACE();
@@ -66,11 +67,13 @@ namespace DeviceManagement {
         }
 
         /// <summary>
-        /// Does nothing when Register has not been called, because the handle is still IntPtr.Zero.
+        /// Does nothing when Register has not been called or the registration is already released,
+        /// because the handle is then IntPtr.Zero.
         /// </summary>
         public void UnregisterNotification() {
             if (notificationHandle != IntPtr.Zero) {
                 DeviceBroadcast.UnregisterDeviceNotification(notificationHandle);
+                notificationHandle = IntPtr.Zero;
             }
         }
 
@@ -127,11 +130,15 @@ namespace DeviceManagement {
 
         /// <summary>
         /// Release runs on every call, whether disposing or finalizing; Disposed only records the
-        /// first explicit disposal.
+        /// first explicit disposal, which also raises the Disposed event.
         /// </summary>
         protected virtual void Dispose(bool disposing) {
             if (disposing && !Disposed) {
                 Disposed = true;
+                var disposed = (EventHandler) eventHandlers[DisposedEvent];
+                if (disposed != null) {
+                    disposed(this, EventArgs.Empty);
+                }
             }
 
             Release();

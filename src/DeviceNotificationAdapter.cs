@@ -34,9 +34,10 @@ namespace DeviceManagement {
         public DeviceNotificationAdapter() {}
 
         /// <summary>
-        /// Reads the stored flag; for a control whose flag was never set, the store returns false.
+        /// Reads the stored flag; for a control whose flag was never set, the store returns false,
+        /// the default the designer is given.
         /// </summary>
-        [DefaultValue(true)]
+        [DefaultValue(false)]
         public bool GetReceiveNotifications(Control control) {
             return GetProperty<bool>(control, ReceiveNotificationsProperty);
         }
@@ -45,14 +46,21 @@ namespace DeviceManagement {
             SetProperty(control, ReceiveNotificationsProperty, value);
 
             // Registration waits for the control's HandleCreated event; IsRegisteredProperty is
-            // set only then, so it stays false until the handle exists.
+            // set only then, so it stays false until the handle exists. The handler is taken off
+            // first, so a control holds it once at most, and only while its flag is on.
+            control.HandleCreated -= ExtendeeHandleCreated;
             if (value && !GetProperty<bool>(control, IsRegisteredProperty)) {
-                // The sender is the control whose handle was created.
-                control.HandleCreated += (sender, e) =>
-                    RegisterNotificationForExtendee((Control) sender);
+                control.HandleCreated += ExtendeeHandleCreated;
             }
 
             extendees[control] = value;
+        }
+
+        /// <summary>
+        /// The sender is the control whose handle was created.
+        /// </summary>
+        private void ExtendeeHandleCreated(object sender, EventArgs e) {
+            RegisterNotificationForExtendee((Control) sender);
         }
 
         /// <summary>
@@ -90,11 +98,17 @@ namespace DeviceManagement {
         }
 
         /// <summary>
-        /// Only sets Disposed, and only on the first explicit call.
+        /// On the first explicit call only: sets Disposed, releases the shared notification and
+        /// raises the Disposed event.
         /// </summary>
         protected virtual void Dispose(bool disposing) {
             if (disposing && !Disposed) {
                 Disposed = true;
+                notification.Dispose();
+                var disposed = (EventHandler) eventHandlers[DisposedEvent];
+                if (disposed != null) {
+                    disposed(this, EventArgs.Empty);
+                }
             }
         }
 

@@ -91,19 +91,18 @@ namespace DeviceManagement {
         }
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
         internal struct tagWNDCLASS {
+            public uint style;
+            public WndProc lpfnWndProc;
             public int cbClsExtra;
             public int cbWndExtra;
-            public IntPtr hCursor;
-            public IntPtr hIcon;
             public IntPtr hInstance;
+            public IntPtr hIcon;
+            public IntPtr hCursor;
             public IntPtr hbrBackground;
-
-            public WndProc lpfnWndProc;
-            [MarshalAs(UnmanagedType.LPWStr)]
-            public string lpszClassName;
             [MarshalAs(UnmanagedType.LPWStr)]
             public string lpszMenuName;
-            public uint style;
+            [MarshalAs(UnmanagedType.LPWStr)]
+            public string lpszClassName;
         }
     }
 }

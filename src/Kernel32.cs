@@ -1,9 +1,10 @@
 /*
  * Declares kernel32 entry points and uses them to turn the calling thread's last error code into
- * text or an exception. GetLastErrorMessage reads the code and asks the system message table for
- * its text in the current UI culture's language. If no text comes back, it returns a fixed
- * fallback string. ThrowDeviceManagementExceptionFromLastError reads the code, fetches its
- * message, and throws only when the code is nonzero.
+ * text or an exception. GetLastErrorMessage reads the code that the runtime saved after the last
+ * call declared with SetLastError and asks the system message table for its text in the current
+ * UI culture's language, freeing the buffer the system allocated. If no text comes back, it
+ * returns a fixed fallback string. ThrowDeviceManagementExceptionFromLastError reads the code,
+ * fetches its message, and throws only when the code is nonzero.
  */
 using System;
 using System.Globalization;
@@ -21,7 +22,7 @@ namespace DeviceManagement
 		/// <summary>
 		/// FROM_SYSTEM looks the code up in the system message table. ALLOCATE_BUFFER has the
 		/// function allocate the output buffer itself and return its address through lpBuffer,
-		/// which is why nSize is passed as zero.
+		/// which is why nSize is passed as zero and the buffer is released with LocalFree.
 		/// </summary>
 		private const uint FORMAT_MESSAGE_FROM_SYSTEM = 0x00001000;
 		private const uint FORMAT_MESSAGE_ALLOCATE_BUFFER = 0x00000100;
@@ -78,9 +79,18 @@ namespace DeviceManagement
 		[DllImport("kernel32.dll", CharSet = CharSet.Auto)]
 		internal static extern IntPtr LoadLibrary([MarshalAs(UnmanagedType.LPTStr)] string lpFileName);
 
+		[DllImport("kernel32.dll")]
+		internal static extern IntPtr LocalFree(IntPtr hMem);
+
+		/// <summary>
+		/// Sets the calling thread's last error code, which Marshal.GetLastWin32Error then reads.
+		/// </summary>
+		[DllImport("kernel32.dll", SetLastError = true)]
+		internal static extern void SetLastError(uint dwErrCode);
+
 		public static string GetLastErrorMessage()
 		{
-			var errorMessageID = GetLastError();
+			var errorMessageID = (uint)Marshal.GetLastWin32Error();
 			IntPtr messageBuffer = IntPtr.Zero;
 			uint dwChars;
 			// The LCID of the current UI culture selects the language of the system message.
@@ -99,8 +109,10 @@ namespace DeviceManagement
 			// the fixed fallback string.
 			if (dwChars > 0)
 			{
-				// Reads the null-terminated text at the address the system allocated.
-				return Marshal.PtrToStringAuto(messageBuffer);
+				// Reads the null-terminated text at the address the system allocated, then frees it.
+				string message = Marshal.PtrToStringAuto(messageBuffer);
+				LocalFree(messageBuffer);
+				return message;
 			}
 
 			return "Unknown error.";
@@ -111,7 +123,7 @@ namespace DeviceManagement
 			// The code is captured here for the zero test. GetLastErrorMessage reads the last
 			// error again on its own to build the text, and the text is built even when nothing is
 			// thrown.
-			uint errorMessageID = GetLastError();
+			uint errorMessageID = (uint)Marshal.GetLastWin32Error();
 			string message = GetLastErrorMessage();
 
 			// A zero code means success, so the method returns quietly; any other value throws

@@ -41,6 +41,9 @@ namespace DeviceManagement
         [DllImport("kernel32.dll", SetLastError = false)]
         internal static extern uint GetLastError();
 
+        [DllImport("kernel32.dll", SetLastError = false)]
+        internal static extern IntPtr LocalFree(IntPtr hMem);
+
         [DllImport("kernel32.dll", CharSet = CharSet.Auto, SetLastError = false)]
         internal static extern uint FormatMessage(
             uint dwFlags, 
@@ -73,6 +76,8 @@ namespace DeviceManagement
                     out ptrStr,  0, IntPtr.Zero) > 0)
             {
                 str = Marshal.PtrToStringAuto(ptrStr);
+                // The system allocated the buffer, so it is freed once the text is copied.
+                LocalFree(ptrStr);
             }
             else
             {

@@ -40,6 +40,7 @@ static const struct { uint32_t code; const char *text; } messages[] = {
     { ERROR_FILE_NOT_FOUND, "The system cannot find the file specified." },
     { ERROR_ACCESS_DENIED, "Access is denied." },
     { ERROR_INVALID_HANDLE, "The handle is invalid." },
+    { ERROR_NOT_READY, "The device is not ready." },
     { ERROR_INVALID_PARAMETER, "The parameter is incorrect." },
     { ERROR_INSUFFICIENT_BUFFER, "The data area passed to a system call is too small." },
     { ERROR_NOT_LOCKED, "The segment is already unlocked." },
@@ -61,6 +62,11 @@ uint32_t FormatMessage(uint32_t flags, void *source, uint32_t code, uint32_t lan
     *buffer = NULL;
     return 0;
 }
+void SetLastError(uint32_t code) { set_last_error(code); }
+
+/* Frees a buffer that FormatMessage allocated. */
+void *LocalFree(void *memory) { free(memory); return NULL; }
+
 uint32_t FormatMessageW(uint32_t f, void *s, uint32_t c, uint32_t l, char **b, uint32_t n, void *a) { return FormatMessage(f, s, c, l, b, n, a); }
 
 intptr_t CreateFile(const char *path, uint32_t access, uint32_t share, void *security, uint32_t disposition, uint32_t attributes, void *template_file) {

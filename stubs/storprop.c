@@ -1,6 +1,7 @@
 /* Stand-in for the Windows API on Linux: the Storprop.dll CD-ROM digital playback functions,
  * keeping each CD-ROM device's playback state of devices.txt for the process. They return the
- * Win32 error code (0 on success) and set it as the last error. */
+ * Win32 error code (0 on success) and set it as the last error. The state of a detached drive
+ * can be read but not changed: there is no drive to configure. */
 #include "stubs.h"
 
 static device *cdrom(const SP_DEVINFO_DATA *data) {
@@ -13,6 +14,7 @@ static device *cdrom(const SP_DEVINFO_DATA *data) {
 int32_t CdromEnableDigitalPlayback(void *set, SP_DEVINFO_DATA *data, int force_unknown) {
     device *d = cdrom(data);
     if (!d) return ERROR_INVALID_PARAMETER;
+    if (!d->present) { set_last_error(ERROR_NOT_READY); return ERROR_NOT_READY; }
     d->playback = 1;
     return 0;
 }
@@ -20,6 +22,7 @@ int32_t CdromEnableDigitalPlayback(void *set, SP_DEVINFO_DATA *data, int force_u
 int32_t CdromDisableDigitalPlayback(void *set, SP_DEVINFO_DATA *data) {
     device *d = cdrom(data);
     if (!d) return ERROR_INVALID_PARAMETER;
+    if (!d->present) { set_last_error(ERROR_NOT_READY); return ERROR_NOT_READY; }
     d->playback = 0;
     return 0;
 }

@@ -15,7 +15,7 @@
 #define NOTIFY_BASE 0x4E00
 
 typedef intptr_t (*message_sender)(intptr_t hwnd, uint32_t msg, intptr_t wparam, void *lparam);
-typedef struct { int cbClsExtra, cbWndExtra; void *cursor, *icon, *instance, *background, *proc; const uint16_t *class_name; } WNDCLASS;
+typedef struct { uint32_t style; void *proc; int cbClsExtra, cbWndExtra; void *instance, *icon, *cursor, *background; const uint16_t *menu_name, *class_name; } WNDCLASS;
 
 static uint16_t classes[8][64];
 static int class_count, window_count;
@@ -33,6 +33,7 @@ static int find_class(const uint16_t *name) {
 
 uint16_t RegisterClass(const WNDCLASS *wndclass) {
     int k = 0;
+    if (!wndclass->class_name || !wndclass->proc) { set_last_error(ERROR_INVALID_PARAMETER); return 0; }
     if (find_class(wndclass->class_name) >= 0 || class_count == 8) { set_last_error(ERROR_CLASS_ALREADY_EXISTS); return 0; }
     for (; k < 63 && wndclass->class_name[k]; k++) classes[class_count][k] = wndclass->class_name[k];
     set_last_error(0);

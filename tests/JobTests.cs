@@ -5,6 +5,7 @@
 namespace DeviceManagement.Tests {
     using System;
     using System.Collections.Generic;
+    using System.ComponentModel;
     using System.Linq;
     using System.Windows.Forms;
     using NUnit.Framework;
@@ -78,6 +79,13 @@ namespace DeviceManagement.Tests {
                 CdRom.EnableDigitalPlayback(cdroms, cdrom, false);
                 Assert.IsFalse(CdRom.IsDigitalPlaybackEnabled(cdroms, cdrom));
             }
+            // The detached drive, second in the tree, keeps its playback on: the change fails and says so.
+            using (var all = DeviceInfoSet.GetAllClasses()) {
+                DeviceInfo detached = all.GetDevices().ElementAt(1);
+                var e = Assert.Throws<DeviceManagementException>(() => CdRom.EnableDigitalPlayback(all, detached, false));
+                Assert.AreEqual("The device is not ready.", e.Message);
+                Assert.IsTrue(CdRom.IsDigitalPlaybackEnabled(all, detached));
+            }
         }
 
         [Test]
@@ -100,6 +108,8 @@ namespace DeviceManagement.Tests {
                 handler.DeviceArrival += (sender, e) => received.Add(e.IsInterface() ? e.GetInterface().Name : e.GetPort().Name);
                 handler.DeviceRemoveComplete += (sender, e) => received.Add("removed " + e.GetInterface().Name);
                 handler.DeviceNodesChanged += (sender, e) => received.Add("nodes " + e.IsHandle());
+                // A second Register replaces the first window and registration, so each event arrives once.
+                notification.Register(DeviceType.Interface);
                 notification.Register(DeviceType.Interface);
 
                 StubDevices.DeviceChange(DBT_Event.DBT_DEVICEARRIVAL, StubDevices.CdRomPath, DeviceType.Interface);
@@ -131,10 +141,19 @@ namespace DeviceManagement.Tests {
 
         [Test]
         public void DeviceNotificationAdapterRegistersTheControl() {
-            using (var form = new Form()) {
+            using (var form = new Form())
+            using (var adapter = new DeviceNotificationAdapter()) {
                 var button = new Button();
+                var switchedOff = new Button();
                 form.Controls.Add(button);
-                var adapter = new DeviceNotificationAdapter();
+                form.Controls.Add(switchedOff);
+                // The designer writes no setter call for the default, so it must be what an unset control reads.
+                var defaultValue = (DefaultValueAttribute) typeof(DeviceNotificationAdapter).GetMethod("GetReceiveNotifications")
+                                                                                             .GetCustomAttributes(typeof(DefaultValueAttribute), false)[0];
+                Assert.AreEqual(adapter.GetReceiveNotifications(button), defaultValue.Value);
+                adapter.SetReceiveNotifications(switchedOff, true);
+                adapter.SetReceiveNotifications(switchedOff, false);
+                Assert.AreNotEqual(IntPtr.Zero, switchedOff.Handle);
                 adapter.SetReceiveNotifications(button, true);
                 Assert.AreEqual(IntPtr.Zero, StubDevices.DeviceChange(DBT_Event.DBT_DEVICEARRIVAL, StubDevices.CdRomPath, DeviceType.Interface));
                 Assert.AreNotEqual(IntPtr.Zero, button.Handle);

@@ -31,6 +31,11 @@ namespace DeviceManagement.Tests {
             cdroms.Dispose();
             Assert.AreEqual("The handle is invalid.", Assert.Throws<DeviceInstallationException>(() => cdroms.GetDevices()).Message);
             Assert.AreEqual("The handle is invalid.", Assert.Throws<DeviceInstallationException>(() => cdroms.GetDeviceInterfaceData(cdrom)).Message);
+            // A second Dispose destroys nothing, not even a newer set that was given the same handle.
+            using (DeviceInfoSet again = JobTests.GetCdRoms()) {
+                cdroms.Dispose();
+                Assert.AreEqual(1, again.GetDevices().Count());
+            }
         }
 
         [Test]
@@ -85,6 +90,9 @@ namespace DeviceManagement.Tests {
             Assert.IsFalse(volume.IsMedia() || volume.IsNetworkVolume());
             volume.dbcv_unitmask = 0;
             Assert.IsNull(volume.GetDriveLetter());
+
+            // The native DEV_BROADCAST_HANDLE's size: its name offset is a 32-bit LONG.
+            Assert.AreEqual(IntPtr.Size == 8 ? 56 : 44, Marshal.SizeOf(typeof(DEV_BROADCAST_HANDLE)));
         }
 
         [Test]
