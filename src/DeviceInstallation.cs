@@ -328,10 +328,10 @@ namespace DeviceManagement {
         public static IEnumerable<Guid> GetClassPropertyKeys(DeviceInterface deviceInterface) {
 
             Guid classGuid = deviceInterface.ClassGuid;
-            uint classGuidCount = 0;
-            SetupDiGetClassPropertyKeys(ref classGuid, null, 0, out classGuidCount, 0x00000002);
-            DEVPROPKEY[] propertyKeyArray = new DEVPROPKEY[classGuidCount];
-            bool bResult = SetupDiGetClassPropertyKeys(ref classGuid, propertyKeyArray, classGuidCount, out classGuidCount, 0x00000002);
+            uint propertyKeyCount = 0;
+            SetupDiGetClassPropertyKeys(ref classGuid, null, 0, out propertyKeyCount, DICLASSPROP_INTERFACE);
+            DEVPROPKEY[] propertyKeyArray = new DEVPROPKEY[propertyKeyCount];
+            bool bResult = SetupDiGetClassPropertyKeys(ref classGuid, propertyKeyArray, propertyKeyCount, out propertyKeyCount, DICLASSPROP_INTERFACE);
 
             return bResult ? Array.ConvertAll(propertyKeyArray, key => key.fmtid) : null;
         }
