@@ -102,9 +102,8 @@ namespace DeviceManagement {
             uint bufferLength = 0;
             DeviceInstallation.SetupDiClassNameFromGuid(ref classGuid, IntPtr.Zero, 0, ref bufferLength);
 
-            uint length = bufferLength;
-            var name = new StringBuilder((int)length);
-            if(DeviceInstallation.SetupDiClassNameFromGuid(ref classGuid, name, length, ref bufferLength)) {
+            var name = new StringBuilder((int)bufferLength);
+            if(DeviceInstallation.SetupDiClassNameFromGuid(ref classGuid, name, bufferLength, ref bufferLength)) {
                 return name.ToString();
             }
 
@@ -122,10 +121,9 @@ namespace DeviceManagement {
             // is returned on failure.
             DeviceInstallation.SetupDiGetClassDescription(ref classGuid, IntPtr.Zero, 0, ref bufferLength);
 
-            uint length = bufferLength;
-            var name = new StringBuilder((int)length);
-            if(DeviceInstallation.SetupDiGetClassDescription(ref classGuid, name, length, ref bufferLength)) {
-                return name.ToString();
+            var description = new StringBuilder((int)bufferLength);
+            if(DeviceInstallation.SetupDiGetClassDescription(ref classGuid, description, bufferLength, ref bufferLength)) {
+                return description.ToString();
             }
 
             return null;
@@ -261,10 +259,9 @@ namespace DeviceManagement {
             }
 
             // second query to retrieve interface details with required buffer length
-            uint length = requiredLength;
             if(DeviceInstallation.SetupDiGetDeviceInterfaceDetail(
                 Handle, ref deviceInterfaceData,
-                ref detailData, length,
+                ref detailData, requiredLength,
                 ref requiredLength,
                 ref deviceInfoData)) {
                 return detailData;
