@@ -8,9 +8,7 @@ namespace DeviceManagement {
     public class DeviceNotificationDesigner : ComponentDesigner {
         public override DesignerVerbCollection Verbs {
             get {
-                var verbs = new DesignerVerbCollection();
-
-                return verbs;
+                return new DesignerVerbCollection();
             }
         }
     }

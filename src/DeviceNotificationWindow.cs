@@ -26,12 +26,12 @@ namespace DeviceManagement {
         private static WndProc windowProcedure;
 
         public DeviceNotificationWindow(DeviceCallback callback) {
-            IntPtr tmp = CreateWindow();
+            IntPtr windowHandle = CreateWindow();
 
             // The callback is stored before AssignHandle, so messages arriving once the handle is
             // attached already find it.
             _deviceChangeCallback = callback;
-            AssignHandle(tmp);
+            AssignHandle(windowHandle);
         }
 
         [DllImport("user32.dll", SetLastError = true, EntryPoint = "CreateWindowEx")]

@@ -57,8 +57,6 @@ namespace DeviceManagement {
                 throw new ArgumentNullException("extenderProperty");
             }
 
-            IDictionary<object, object> properties;
-
             lock (syncObject) {
                 // Creates the inner dictionary on first write; an existing value for the same key
                 // is overwritten.
@@ -66,8 +64,7 @@ namespace DeviceManagement {
                     extendees[extendee] = new Dictionary<object, object>();
                 }
 
-                properties = extendees[extendee];
-                properties[extenderProperty] = value;
+                extendees[extendee][extenderProperty] = value;
             }
         }
     }

@@ -91,12 +91,11 @@ namespace DeviceManagement
 		public static string GetLastErrorMessage()
 		{
 			var errorMessageID = (uint)Marshal.GetLastWin32Error();
-			IntPtr messageBuffer = IntPtr.Zero;
-			uint dwChars;
+			IntPtr messageBuffer;
 			// The LCID of the current UI culture selects the language of the system message.
 			uint languageId = (uint)CultureInfo.CurrentUICulture.LCID;
 
-			dwChars = FormatMessage(
+			uint dwChars = FormatMessage(
 				FORMAT_MESSAGE_FROM_SYSTEM | FORMAT_MESSAGE_ALLOCATE_BUFFER, // Flags
 				IntPtr.Zero,            // Lookup use lpSource
 				errorMessageID,         // msg ID
