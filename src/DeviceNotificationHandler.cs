@@ -19,8 +19,8 @@ namespace DeviceManagement {
         /// Each static object is a key into Events, compared by reference.
         /// </summary>
         private static readonly object DeviceMessageEvent = new object();
-        private static readonly object deviceSpecificEvent = new object();
-        private static readonly object deviceNodesChangedEvent = new object();
+        private static readonly object DeviceSpecificEvent = new object();
+        private static readonly object DeviceNodesChangedEvent = new object();
         private static readonly object QueryChangeConfigurationEvent = new object();
         private static readonly object ConfigurationChangeCanceledEvent = new object();
         private static readonly object DeviceRemovePendingEvent = new object();
@@ -28,7 +28,7 @@ namespace DeviceManagement {
         private static readonly object DeviceQueryRemoveFailedEvent = new object();
         private static readonly object DeviceQueryRemoveEvent = new object();
         private static readonly object DeviceArrivalEvent = new object();
-        private static readonly object deviceConfigurationChanged = new object();
+        private static readonly object DeviceConfigurationChangedEvent = new object();
         /// <summary>
         /// Stores delegates only for events that have subscribers, so an event with no subscribers
         /// costs no field.
@@ -68,15 +68,15 @@ namespace DeviceManagement {
         /// Private, unlike its siblings, so derived classes cannot override this one.
         /// </summary>
         private void OnDeviceSpecificEvent(DeviceNotificationEventArgs e) {
-            InvokeEvent(deviceSpecificEvent, e);
+            InvokeEvent(DeviceSpecificEvent, e);
         }
 
         /// <summary>
         /// Handlers are combined under the key, so adding the same handler twice calls it twice.
         /// </summary>
         public event EventHandler<DeviceNotificationEventArgs> DeviceSpecific {
-            add { Events.AddHandler(deviceSpecificEvent, value); }
-            remove { Events.RemoveHandler(deviceSpecificEvent, value); }
+            add { Events.AddHandler(DeviceSpecificEvent, value); }
+            remove { Events.RemoveHandler(DeviceSpecificEvent, value); }
         }
 
         void IDeviceNotificationHandler.DeviceNodesChanged(Message m) {
@@ -84,12 +84,12 @@ namespace DeviceManagement {
         }
 
         protected virtual void OnDeviceNodesChanged(DeviceNotificationEventArgs e) {
-            InvokeEvent(deviceNodesChangedEvent, e);
+            InvokeEvent(DeviceNodesChangedEvent, e);
         }
 
         public event EventHandler<DeviceNotificationEventArgs> DeviceNodesChanged {
-            add { Events.AddHandler(deviceNodesChangedEvent, value); }
-            remove { Events.RemoveHandler(deviceNodesChangedEvent, value); }
+            add { Events.AddHandler(DeviceNodesChangedEvent, value); }
+            remove { Events.RemoveHandler(DeviceNodesChangedEvent, value); }
         }
 
         void IDeviceNotificationHandler.QueryChangeConfiguration(Message m) {
@@ -232,12 +232,12 @@ namespace DeviceManagement {
         }
 
         protected virtual void OnDeviceConfigurationChanged(DeviceNotificationEventArgs e) {
-            InvokeEvent(deviceConfigurationChanged, e);
+            InvokeEvent(DeviceConfigurationChangedEvent, e);
         }
 
         public event EventHandler<DeviceNotificationEventArgs> DeviceConfigurationChanged {
-            add { Events.AddHandler(deviceConfigurationChanged, value); }
-            remove { Events.RemoveHandler(deviceConfigurationChanged, value); }
+            add { Events.AddHandler(DeviceConfigurationChangedEvent, value); }
+            remove { Events.RemoveHandler(DeviceConfigurationChangedEvent, value); }
         }
 
         #endregion
